@@ -1,0 +1,25 @@
+# Stands in for the ToxicoDiffusion model's R program (the real model code is not in this project).
+# rVars comes from the .rdat; its items may also sit in a sub-list "info".
+v = c(rVars, rVars$info)
+d = tdRead(v$DataText)
+fit = tdFit(d)
+set.seed(1)
+b = tdBoot(d, 200)
+
+sink(v$OutFile)
+cat("ToxicoDiffusion\nData:", v$DataText, "\n")
+cat(length(unique(d$ANID)), "animals,", max(d$G), "doses,", length(unique(d$TIME)), "times\n\n")
+cat("Mean response by dose (rows) and time (columns)\n")
+print(round(tapply(d$RESP, list(d$DOSE, d$TIME), mean), 4))
+cat("\nFit: RESP ~ DOSE + TIME + DOSE:TIME\n")
+print(round(summary(fit)$coefficients, 4))
+cat("\nResidual SD", round(summary(fit)$sigma, 4), " R-squared", round(summary(fit)$r.squared, 4), "\n")
+cat("\nBootstrap over animals (", nrow(b), "draws): 95% limits\n")
+print(round(apply(b, 2, quantile, c(0.025, 0.975), na.rm = TRUE), 4))
+sink()
+
+tdPlot(v$Observed_Trajectory, tdLines(d, d$RESP, "Observed Trajectory"))
+tdPlot(v$Fitted_Trajectory, tdLines(d, fitted(fit), "Fitted Trajectory"))
+tdPlot(v$Residual, { plot(fitted(fit), resid(fit), xlab = "Fitted", ylab = "Residual", main = "Residual"); abline(h = 0) })
+tdPlot(v$Residual_Grouped_By_Dose, boxplot(resid(fit) ~ d$DOSE, xlab = "Dose", ylab = "Residual", main = "Residual Grouped By Dose"))
+tdPlot(v$Bootstrap, { hist(b[, "DOSE"], xlab = "Dose coefficient", main = "Bootstrap"); abline(v = coef(fit)["DOSE"], col = 2) })

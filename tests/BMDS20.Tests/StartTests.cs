@@ -1,0 +1,65 @@
+using System.IO;
+using System.Windows.Forms;
+using BMDS20;
+using Xunit;
+
+namespace BMDS20.Tests
+{
+    public class StartTests
+    {
+        private static string writeSession(string sName, string sModels)
+        {
+            string sFile = CMiscellaneous.getBMDS_HOME() + "Data\\" + sName;
+            File.WriteAllText(sFile, "<BMDSDataSession>" + sModels + "</BMDSDataSession>");
+            return sFile;
+        }
+
+        [Fact]
+        public void BatchRunWritesOutAndGraph()
+        {
+            string sDax = ModelCoreTests.writeDax("batchtest.dax",
+                "<Datarows><Dose>0</Dose><N>10</N><Mean>5</Mean><SD>1</SD></Datarows>" +
+                "<Datarows><Dose>50</Dose><N>10</N><Mean>6</Mean><SD>1</SD></Datarows>" +
+                "<Datarows><Dose>100</Dose><N>10</N><Mean>8</Mean><SD>1</SD></Datarows>");
+            string sSession = writeSession("batchtest.ssn",
+                "<BMDSDataModel><ModelGroup>Continuous</ModelGroup><ModelName>Power</ModelName><DataPath>" + sDax + "</DataPath></BMDSDataModel>");
+            Assert.Equal(0, CMiscellaneous.doConsoleRun(sSession));
+            Assert.Contains("BMD = ", File.ReadAllText(CMiscellaneous.getBMDS_HOME() + "Data\\pow_batchtest_Setting.out"));
+            Assert.True(File.Exists(CMiscellaneous.getBMDS_HOME() + "Temp\\pow_batchtest_Setting.emf"));
+        }
+
+        [Fact]
+        public void BatchRunFailsOnMissingDataOrSession()
+        {
+            string sSession = writeSession("missingtest.ssn",
+                "<BMDSDataModel><ModelGroup>Continuous</ModelGroup><ModelName>Power</ModelName><DataPath>" +
+                CMiscellaneous.getBMDS_HOME() + "Data\\nosuch.dax</DataPath></BMDSDataModel>");
+            Assert.NotEqual(0, CMiscellaneous.doConsoleRun(sSession));
+            Assert.NotEqual(0, CMiscellaneous.doConsoleRun(CMiscellaneous.getBMDS_HOME() + "Data\\nosuch.ssn"));
+        }
+
+        [Fact]
+        public void MainWindowIsMdiParentWithStatusStrip()
+        {
+            using (mainForm oForm = new mainForm())
+            {
+                Assert.True(oForm.IsMdiContainer);
+                Assert.NotNull(oForm.statusStrip1.Items["leftToolStripStatusLabel"]);
+                Assert.IsType<ToolStripProgressBar>(oForm.statusStrip1.Items["toolStripProgressBar"]);
+            }
+        }
+
+        [Fact]
+        public void SetTemplateDirPointsSessionPathsAtHome()
+        {
+            string sHome = Path.Combine(Path.GetTempPath(), "tdirtest") + "/";
+            Directory.CreateDirectory(sHome + "Data/SessionFiles");
+            File.WriteAllText(sHome + "Data/SessionFiles/a.ssn", "<BMDSDataSession><BMDSDataModel><DataPath>C:\\x\\d.dax</DataPath>" +
+                "<Setting>C:\\x\\s.opt</Setting></BMDSDataModel></BMDSDataSession>");
+            Assert.Empty(new setTemplateDir.chgDir(sHome).doIt());
+            string sText = File.ReadAllText(sHome + "Data/SessionFiles/a.ssn");
+            Assert.Contains("<DataPath>" + sHome + "Data\\d.dax</DataPath>", sText);
+            Assert.Contains("<Setting>" + sHome + "Data\\OptionFiles\\s.opt</Setting>", sText);
+        }
+    }
+}
