@@ -13,6 +13,10 @@ namespace BMDS20
         public StatusStrip statusStrip1;
         private MenuStrip menuStrip1;
         private ToolStripMenuItem fileMenu;
+        private ToolStripMenuItem optionFileMenu;
+        private ToolStripMenuItem modelMenu;
+        private ToolStripMenuItem toolsMenu;
+        private ToolStripMenuItem helpMenu;
 
         public mainForm()
         {
@@ -24,7 +28,16 @@ namespace BMDS20
             menuStrip1 = new MenuStrip();
             fileMenu = new ToolStripMenuItem("&File");
             fileMenu.DropDownItems.Add("E&xit", null, new EventHandler(exitMenu_Click));
-            menuStrip1.Items.Add(fileMenu);
+
+            optionFileMenu = new ToolStripMenuItem("&Option File");
+
+            modelMenu = new ToolStripMenuItem("&Model");
+
+            toolsMenu = new ToolStripMenuItem("&Tools");
+
+            helpMenu = new ToolStripMenuItem("&Help");
+
+            menuStrip1.Items.AddRange(new ToolStripItem[] { fileMenu, optionFileMenu, modelMenu, toolsMenu, helpMenu });
 
             statusStrip1 = new StatusStrip();
             ToolStripStatusLabel leftToolStripStatusLabel = new ToolStripStatusLabel();
