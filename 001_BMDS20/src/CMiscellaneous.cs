@@ -211,6 +211,50 @@ namespace BMDS20
             return aRows;
         }
 
+        /// <summary>
+        /// Checks a path the program is to write or read. A path longer than the model programs
+        /// take is only flagged (the run then goes under a short name); the other problems are
+        /// shown to the user with RegError.yes, or logged.
+        /// </summary>
+        public static eErrors validateFilename(string sFile, ErrorLogStringWriter errLog, eFileTypes eType, RegError eReport)
+        {
+            eErrors eResult = eErrors.none;
+            string sProblem = null;
+            if (string.IsNullOrEmpty(sFile) || string.IsNullOrEmpty(Path.GetFileNameWithoutExtension(sFile)))
+            {
+                eResult = eErrors.bmdsNoName_Err;
+                sProblem = "No file name was given.";
+            }
+            else if (sFile.IndexOfAny(Path.GetInvalidPathChars()) >= 0)
+            {
+                eResult = eErrors.bmdsBadChar_Err;
+                sProblem = string.Format("{0} holds characters a file name cannot have.", sFile);
+            }
+            else if (!string.IsNullOrEmpty(Path.GetDirectoryName(sFile)) && !Directory.Exists(Path.GetDirectoryName(sFile)))
+            {
+                eResult = eErrors.bmdsNoFolder_Err;
+                sProblem = string.Format("The folder of {0} does not exist.", sFile);
+            }
+            else if (sFile.Length > 128)
+                eResult = eErrors.bmdsLenOver_Err;
+            if (sProblem != null)
+            {
+                if (eReport == RegError.yes)
+                    MessageBox.Show(sProblem, "Invalid File Name", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                else if (errLog != null)
+                    errLog.WriteString(sProblem);
+            }
+            return eResult;
+        }
+
+        /// <summary>
+        /// True when validateFilename found nothing, or only a path too long for the model.
+        /// </summary>
+        public static bool checkEvalFileResult(eErrors eResult)
+        {
+            return (eResult & ~eErrors.bmdsLenOver_Err) == eErrors.none;
+        }
+
         public static CBMDSModel createModel(CRunParams runParms)
         {
             return createModel(runParms.ModelName, runParms.DaxFile, runParms.OptionFile);

@@ -103,4 +103,32 @@ namespace BMDS20
     public enum eFileTypes { daxFile, tempFile, outFile, dFile, emfFile, pltFile, oo2File, optFile };
 
     public enum eToDo { create = 0, edit, view, run };
+
+    public enum eLastAct { none, cancelled, saved };
+
+    public enum RegError { yes, no };
+
+    /// <summary>
+    /// Problems validateFilename finds in a path; bmdsLenOver_Err alone still lets the run go on
+    /// under a short name.
+    /// </summary>
+    [Flags]
+    public enum eErrors { none = 0, bmdsLenOver_Err = 1, bmdsNoName_Err = 2, bmdsBadChar_Err = 4, bmdsNoFolder_Err = 8 };
+
+    /// <summary>
+    /// A default option value as the options screens keep it.
+    /// </summary>
+    public class CDatInfo
+    {
+        public string dValue;
+        public string dDataType;
+        public string dState;
+
+        public CDatInfo(string sValue, string sDataType, string sState)
+        {
+            dValue = sValue;
+            dDataType = sDataType;
+            dState = sState;
+        }
+    }
 }
