@@ -27,6 +27,7 @@ namespace BMDS20
         {
             menuStrip1 = new MenuStrip();
             fileMenu = new ToolStripMenuItem("&File");
+            fileMenu.DropDownItems.Add("&View Dataset...", null, new EventHandler(viewDataMenu_Click));
             fileMenu.DropDownItems.Add("E&xit", null, new EventHandler(exitMenu_Click));
 
             optionFileMenu = new ToolStripMenuItem("&Option File");
@@ -57,6 +58,27 @@ namespace BMDS20
             Text = "BMDS 2.0";
             Size = new System.Drawing.Size(900, 650);
             FormClosed += new FormClosedEventHandler(mainForm_FormClosed);
+        }
+
+        /// <summary>
+        /// Asks for a dataset; empty when the user cancels.
+        /// </summary>
+        public string askDataFile()
+        {
+            OpenFileDialog ofdDax = new OpenFileDialog();
+            ofdDax.Filter = "Dataset (*.dax)|*.dax";
+            ofdDax.InitialDirectory = CMiscellaneous.getPath4Type(eFileTypes.daxFile);
+            return ofdDax.ShowDialog(this) == DialogResult.OK ? ofdDax.FileName : "";
+        }
+
+        private void viewDataMenu_Click(object sender, EventArgs e)
+        {
+            string sDax = askDataFile();
+            if (string.IsNullOrEmpty(sDax))
+                return;
+            DataForm dataForm = new DataForm(sDax, this);
+            if (dataForm.InitVariables(false))
+                dataForm.Show();
         }
 
         private void exitMenu_Click(object sender, EventArgs e)

@@ -50,6 +50,19 @@ namespace BMDS20.Tests
         }
 
         [Fact]
+        public void DataFormShowsDatasetInGrid()
+        {
+            string sDax = ModelCoreTests.writeDax("viewtest.dax",
+                "<Datarows><Dose>0</Dose><Response>3</Response></Datarows><Datarows><Dose>10</Dose><Response>4.5</Response></Datarows>");
+            using (DataForm oForm = new DataForm(sDax, null))
+            {
+                Assert.True(oForm.InitVariables(false));
+                Assert.Equal("Response", oForm.dataGridView1.Columns[1].HeaderText);
+                Assert.Equal("4.5", oForm.dataGridView1.Rows[1].Cells[1].Value);
+            }
+        }
+
+        [Fact]
         public void SetTemplateDirPointsSessionPathsAtHome()
         {
             string sHome = Path.Combine(Path.GetTempPath(), "tdirtest") + "/";
