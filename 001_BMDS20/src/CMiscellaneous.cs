@@ -278,6 +278,9 @@ namespace BMDS20
                 case "Exponential":
                     oModel = new CExponential(sDaxFile, sOptFile);
                     break;
+                case "ToxicoDiffusion":
+                    oModel = new CToxicoDiffusion(sDaxFile, sOptFile);
+                    break;
             }
             if (oModel != null)
             {
