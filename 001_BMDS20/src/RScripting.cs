@@ -129,7 +129,7 @@ namespace BMDS20
             }
             else
             {
-                sRPath = CMiscellaneous.convBS2Slash(Convert.ToString((Registry.CurrentUser.OpenSubKey(@"Software\R-core\R", false)).GetValue("InstallPath")),cBslash);   
+                sRPath = CMiscellaneous.convBS2Slash(Convert.ToString(Registry.CurrentUser.OpenSubKey(@"Software\R-core\R", false)?.GetValue("InstallPath")),cBslash);   
             }           
 
             // Prefers the 32-bit Rscript, then the 64-bit one, then bin itself; the last choice is
