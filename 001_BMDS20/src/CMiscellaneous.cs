@@ -234,6 +234,12 @@ namespace BMDS20
                 case "Exponential":
                     oModel = new CExponential(sDaxFile, sOptFile);
                     break;
+                case "Probit":
+                    oModel = new CProbit(sDaxFile, sOptFile);
+                    break;
+                case "Rai_and_Van_Ryzin":
+                    oModel = new CRaiVR(sDaxFile, sOptFile);
+                    break;
             }
             if (oModel != null)
             {
