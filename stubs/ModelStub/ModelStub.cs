@@ -263,7 +263,7 @@ namespace ModelStub
                 int nPos = sLine.IndexOf(' ');
                 string sTag = sLine.Substring(0, nPos), sRest = sLine.Substring(nPos + 1);
                 if (sTag == "TITLE")
-                    sbSet.AppendFormat("set title \"{0}\"\n", sRest);
+                    sbSet.AppendFormat("set title \"{0}\" noenhanced\n", sRest);
                 else if (sTag == "YLABEL")
                     sbSet.AppendFormat("set ylabel \"{0}\"\n", sRest);
                 else if (sTag == "D")
