@@ -281,6 +281,12 @@ namespace BMDS20
                 case "ToxicoDiffusion":
                     oModel = new CToxicoDiffusion(sDaxFile, sOptFile);
                     break;
+                case "Probit":
+                    oModel = new CProbit(sDaxFile, sOptFile);
+                    break;
+                case "Rai_and_Van_Ryzin":
+                    oModel = new CRaiVR(sDaxFile, sOptFile);
+                    break;
             }
             if (oModel != null)
             {
