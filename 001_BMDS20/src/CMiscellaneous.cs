@@ -247,7 +247,7 @@ namespace BMDS20
         /// <summary>
         /// Runs a program of the home folder on a file and waits for it to end.
         /// </summary>
-        private static bool runProgram(string sProgram, string sFile)
+        public static bool runProgram(string sProgram, string sFile)
         {
             if (string.IsNullOrEmpty(sProgram))
                 return false;

@@ -78,7 +78,7 @@ namespace BMDS20
                             ((TBcboBox)Frm.aProductCtrl["TERM" + iIdx.ToString()]).Enabled = bLast;
                         else
                         {
-                            ((TBcboBox)Frm.aProductCtrl["PRODUCT" + (iIdx + 1).ToString()]).Enabled = bLast;
+                            if (iIdx < 3) ((TBcboBox)Frm.aProductCtrl["PRODUCT" + (iIdx + 1).ToString()]).Enabled = bLast;
                             if (this.Name.Contains("TERM")) Frm.validateTB(false, "Columns");
                         }
                         Frm.findProductVarInCols(SelectedItem.ToString());

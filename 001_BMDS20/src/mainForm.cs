@@ -34,6 +34,7 @@ namespace BMDS20
             modelMenu = new ToolStripMenuItem("&Model");
 
             toolsMenu = new ToolStripMenuItem("&Tools");
+            toolsMenu.DropDownItems.Add("ten &Berge...", null, new EventHandler(tenBergeMenu_Click));
 
             helpMenu = new ToolStripMenuItem("&Help");
 
@@ -62,6 +63,24 @@ namespace BMDS20
         private void exitMenu_Click(object sender, EventArgs e)
         {
             Close();
+        }
+
+        /// <summary>
+        /// Opens the ten Berge screen on a settings file, SysData\tenBerge.xml unless the user picks
+        /// another.
+        /// </summary>
+        private void tenBergeMenu_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog openFileDialog = new OpenFileDialog();
+            openFileDialog.Filter = "ten Berge settings (*.xml)|*.xml";
+            openFileDialog.InitialDirectory = CMiscellaneous.convBS2Slash(CMiscellaneous.getBMDS_HOME() + "SysData", new char[] { '\\' });
+            openFileDialog.FileName = "tenBerge.xml";
+            if (openFileDialog.ShowDialog() == DialogResult.OK)
+            {
+                TenBergeFrm oForm = new TenBergeFrm(openFileDialog.FileName);
+                oForm.MdiParent = this;
+                oForm.Show();
+            }
         }
 
         private void mainForm_FormClosed(object sender, FormClosedEventArgs e)
