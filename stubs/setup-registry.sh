@@ -1,6 +1,8 @@
 #!/bin/sh
-# Stands in for the Windows installers' registry entries, in Mono's file registry:
-# R's HKLM\Software\R-core\R InstallPath points at stubs/R (its bin/Rscript.exe starts Debian's R).
+# Stands in for the Windows installers' registry entries, in Mono's file registry (key folders lower case):
+# R's HKLM\Software\R-core\R InstallPath points at stubs/R (its bin/Rscript.exe starts Debian's R);
+# HKCR\Excel.Application, checked by CTenBerge.doExcelTemplate, is an empty key.
 R=$(cd "$(dirname "$0")/R" && pwd)
 mkdir -p /etc/mono/registry/LocalMachine/software/r-core/r
 printf '<values>\n<value name="InstallPath" type="string">%s</value>\n</values>\n' "$R" > /etc/mono/registry/LocalMachine/software/r-core/r/values.xml
+mkdir -p /etc/mono/registry/ClassesRoot/excel.application
