@@ -423,6 +423,19 @@ namespace BMDS20
         }
 
         /// <summary>
+        /// Opens the output window of a run in the main window; false when the .out cannot be
+        /// parsed, so the caller shows the plain text instead.
+        /// </summary>
+        public static bool showGraphOutForm(CBMDSModel oModel, mainForm mForm)
+        {
+            graphOutForm graphOutFrm = new graphOutForm(oModel, mForm);
+            if (!graphOutFrm.InitVariables())
+                return false;
+            graphOutFrm.Show();
+            return true;
+        }
+
+        /// <summary>
         /// Batch run of a session file: each BMDSDataModel (ModelGroup, ModelName, DataPath,
         /// Setting) is prepared, run and plotted, and one line per model is printed. Returns 0
         /// when every model wrote its .out.

@@ -33,6 +33,16 @@ namespace BMDS20
             optionFileMenu = new ToolStripMenuItem("&Option File");
 
             modelMenu = new ToolStripMenuItem("&Model");
+            // One entry per group and model; Exponential and ToxicoDiffusion run only in optionFrm.
+            CGroups<string, CModels<string, CModelAttr<string>>> oGroups = CMiscellaneous.getGroups();
+            foreach (string sGroup in oGroups.getGroupNames())
+            {
+                ToolStripMenuItem groupMenu = new ToolStripMenuItem(sGroup);
+                foreach (string sModel in oGroups.getGroup(sGroup).getNames())
+                    if (sModel != "Exponential" && sModel != "ToxicoDiffusion")
+                        groupMenu.DropDownItems.Add(sModel, null, new EventHandler(modelMenu_Click));
+                modelMenu.DropDownItems.Add(groupMenu);
+            }
 
             toolsMenu = new ToolStripMenuItem("&Tools");
 
@@ -79,6 +89,29 @@ namespace BMDS20
             DataForm dataForm = new DataForm(sDax, this);
             if (dataForm.InitVariables(false))
                 dataForm.Show();
+        }
+
+        private void modelMenu_Click(object sender, EventArgs e)
+        {
+            string sDax = askDataFile();
+            if (!string.IsNullOrEmpty(sDax))
+                openModel(((ToolStripItem)sender).OwnerItem.Text, ((ToolStripItem)sender).Text, sDax);
+        }
+
+        /// <summary>
+        /// Opens the options screen to run a model on a dataset.
+        /// </summary>
+        public optionsFrm openModel(string sGroup, string sModel, string sDax)
+        {
+            CRunParams runParms = new CRunParams();
+            runParms.doWhat = eToDo.run;
+            runParms.ModelGroup = sGroup;
+            runParms.ModelName = sModel;
+            runParms.DaxFile = sDax;
+            optionsFrm optsFrm = new optionsFrm(this, ref runParms, null);
+            if (optsFrm.InitVariables(false))
+                optsFrm.Show();
+            return optsFrm;
         }
 
         private void exitMenu_Click(object sender, EventArgs e)

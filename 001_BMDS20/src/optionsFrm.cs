@@ -1098,7 +1098,6 @@ namespace BMDS20
                     lblOutFile.Enabled = true;
                     outFileTBox.Enabled = true;
                     outBrowseBtn.Enabled = true;
-                    dataFileShowBtn.Enabled = false;
                     outFileTBox.Text = moModel.OutFile;
                 }
                 runBtn.TabIndex = 7;
@@ -1617,8 +1616,8 @@ namespace BMDS20
         }
 
         /// <summary>
-        /// Defaults load once, on first use. Column 0 of each row is the key, and columns 1 to 3 go
-        /// to CDatInfo.
+        /// Defaults load once, on first use. Column 0 of each row is the key, and the value, data
+        /// type and state columns (3, 2, 4) go to CDatInfo.
         /// </summary>
         private bool areDefaultValuesToArray()
         {
@@ -1630,7 +1629,7 @@ namespace BMDS20
                 // ArgumentException.
                 for (int i = 0; i < aStand1.GetLength(0); i++)
                 {
-                    CDatInfo dInfo = new CDatInfo(aStand1[i, 1], aStand1[i, 2], aStand1[i, 3]);
+                    CDatInfo dInfo = new CDatInfo(aStand1[i, 3], aStand1[i, 2], aStand1[i, 4]);
                     aDefaultValues.Add(aStand1[i, 0], dInfo);  
                 }
                 // The Advanced table is skipped when it is empty or its first key is null.
@@ -1638,7 +1637,7 @@ namespace BMDS20
                 {
                     for (int i = 0; i < aAdv1.GetLength(0); i++)
                     {
-                        CDatInfo dInfo = new CDatInfo(aAdv1[i, 1], aAdv1[i, 2], aAdv1[i, 3]);
+                        CDatInfo dInfo = new CDatInfo(aAdv1[i, 3], aAdv1[i, 2], aAdv1[i, 4]);
                         aDefaultValues.Add(aAdv1[i, 0], dInfo);
                     }
                 }
@@ -3089,6 +3088,7 @@ namespace BMDS20
             this.outFileTBox.Name = "outFileTBox";
             this.outFileTBox.Size = new Size(397, 21);
             this.outFileTBox.TabIndex = 14;
+            this.outFileTBox.Leave += new System.EventHandler(this.outFileTBox_Leave);
             // 
             // outBrowseBtn
             // 
