@@ -1060,7 +1060,7 @@ namespace BMDS20
                     }
                 }
 
-                if (aColCtrl.ContainsKey("RESP") && moModel.GroupName.Contains("Continuous"))
+                if (aColCtrl.ContainsKey("RESP") && aOtherCtrl.ContainsKey("SOLUTION") && moModel.GroupName.Contains("Continuous"))
                 {     // If RESP has no value, disable self (Entire response type is LogNormal so disable)
                     if (String.IsNullOrEmpty(aColCtrl["RESP"].Text)) ((optCboBox)aOtherCtrl["SOLUTION"]).Enabled = false;
                     else if (aOtherCtrl["LOGNORM"].Text == "Lognormal") ((optCboBox)aOtherCtrl["SOLUTION"]).Enabled = true;
@@ -1434,14 +1434,14 @@ namespace BMDS20
 
                 for (int i = 0; i < aDefaults.GetLength(0); i++)
                 {
-                    CDatInfo stmp = new CDatInfo(aDefaults[i, 1], aDefaults[i, 2], aDefaults[i, 3]);
+                    CDatInfo stmp = new CDatInfo(aDefaults[i, 3], aDefaults[i, 2], aDefaults[i, 4]);
                     aDefaultValues.Add(aDefaults[i, 0], stmp);
                 }
                 if (aDefaults2.GetLength(0) > 0 && aDefaults2[0, 0] != null)
                 {
                     for (int i = 0; i < aDefaults2.GetLength(0); i++)
                     {
-                        CDatInfo stmp = new CDatInfo(aDefaults2[i, 1], aDefaults2[i, 2], aDefaults2[i, 3]);
+                        CDatInfo stmp = new CDatInfo(aDefaults2[i, 3], aDefaults2[i, 2], aDefaults2[i, 4]);
                         aDefaultValues.Add(aDefaults2[i, 0], stmp);
                     }
                 }

@@ -21,6 +21,7 @@ namespace BMDS20
         public mainForm()
         {
             InitializeComponent();
+            addOptionFrmModels();
         }
 
         private void InitializeComponent()
@@ -31,6 +32,9 @@ namespace BMDS20
             fileMenu.DropDownItems.Add("E&xit", null, new EventHandler(exitMenu_Click));
 
             optionFileMenu = new ToolStripMenuItem("&Option File");
+            optionFileMenu.DropDownItems.Add(groupModelMenu("&New...", eToDo.create));
+            optionFileMenu.DropDownItems.Add(groupModelMenu("&Edit...", eToDo.edit));
+            optionFileMenu.DropDownItems.Add(groupModelMenu("&View...", eToDo.view));
 
             modelMenu = new ToolStripMenuItem("&Model");
 
@@ -79,6 +83,77 @@ namespace BMDS20
             DataForm dataForm = new DataForm(sDax, this);
             if (dataForm.InitVariables(false))
                 dataForm.Show();
+        }
+
+        /// <summary>
+        /// A menu item holding the model table's groups, each with its models; a model opens the
+        /// older options screen for what eWhat says.
+        /// </summary>
+        private ToolStripMenuItem groupModelMenu(string sText, eToDo eWhat)
+        {
+            ToolStripMenuItem tsmiWhat = new ToolStripMenuItem(sText);
+            CGroups<string, CModels<string, CModelAttr<string>>> oGroups = CMiscellaneous.getGroups();
+            foreach (string sGroup in oGroups.getGroupNames())
+            {
+                ToolStripMenuItem tsmiGroup = new ToolStripMenuItem(sGroup);
+                foreach (string sModel in oGroups.getGroup(sGroup).getNames())
+                    tsmiGroup.DropDownItems.Add(sModel, null, delegate { openOptionFrm(eWhat, sGroup, sModel); });
+                tsmiWhat.DropDownItems.Add(tsmiGroup);
+            }
+            return tsmiWhat;
+        }
+
+        /// <summary>
+        /// Model menu entries only the older options screen runs.
+        /// </summary>
+        private void addOptionFrmModels()
+        {
+            CGroups<string, CModels<string, CModelAttr<string>>> oGroups = CMiscellaneous.getGroups();
+            foreach (string sGroup in oGroups.getGroupNames())
+                foreach (string sModel in oGroups.getGroup(sGroup).getNames())
+                    if (sModel == "Exponential" || sModel == "ToxicoDiffusion")
+                        modelMenu.DropDownItems.Add(sModel, null, delegate { openOptionFrm(eToDo.run, sGroup, sModel); });
+        }
+
+        /// <summary>
+        /// Asks for the option file to edit or view, then for the dataset, and opens the older
+        /// options screen.
+        /// </summary>
+        private void openOptionFrm(eToDo eWhat, string sGroup, string sModel)
+        {
+            CRunParams runParms = new CRunParams();
+            runParms.doWhat = eWhat;
+            runParms.ModelGroup = sGroup;
+            runParms.ModelName = sModel;
+            if (eWhat == eToDo.edit || eWhat == eToDo.view)
+            {
+                OpenFileDialog ofdOpt = new OpenFileDialog();
+                ofdOpt.Filter = "Option files (*.opt)|*.opt";
+                ofdOpt.InitialDirectory = CMiscellaneous.getPath4Type(eFileTypes.optFile);
+                if (ofdOpt.ShowDialog(this) != DialogResult.OK)
+                    return;
+                runParms.OptionFile = ofdOpt.FileName;
+            }
+            // the dialog joins the folder and the name with '/': the models split paths at '\'
+            runParms.DaxFile = askDataFile().Replace('/', '\\');
+            if (!string.IsNullOrEmpty(runParms.DaxFile))
+                showOptionFrm(runParms);
+        }
+
+        /// <summary>
+        /// Shows the older options screen as a child window; null when it cannot start.
+        /// </summary>
+        public optionFrm showOptionFrm(CRunParams runParms)
+        {
+            optionFrm optFrm = new optionFrm(this, ref runParms);
+            if (!optFrm.InitVariables(false))
+            {
+                optFrm.Dispose();
+                return null;
+            }
+            optFrm.MdiParent = this;
+            optFrm.Show();
+            return optFrm;
         }
 
         private void exitMenu_Click(object sender, EventArgs e)

@@ -72,7 +72,7 @@ namespace BMDS20
                 foreach (string sKey in oAss.dAssigned.Keys)
                 {
                     Control cTemp = aColCtrl.ContainsKey(sKey) ? aColCtrl[sKey] : (aOtherCtrl.ContainsKey(sKey) ? aOtherCtrl[sKey] : null);
-                    if (cTemp != null && cTemp.Text != oAss.dAssigned[sKey])
+                    if (cTemp != null && (cTemp is CheckBox ? (((CheckBox)cTemp).Checked ? "1" : "0") : cTemp.Text) != oAss.dAssigned[sKey])
                         lstChanged.Add(sKey);
                 }
             }
