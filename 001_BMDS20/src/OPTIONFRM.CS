@@ -277,7 +277,7 @@ namespace BMDS20
                                     {
                                         if (CMiscellaneous.createEmf(moModel))
                                             if (File.Exists(moModel.GraphFile) && File.Exists(moModel.OutFile))
-                                                CMiscellaneous.showGraphOutForm(moModel, mParentForm);
+                                                Invoke((MethodInvoker)delegate { CMiscellaneous.showGraphOutForm(moModel, mParentForm); }); // a window belongs to the window thread
                                     }
                                     else
                                         MessageBox.Show(string.Format("BMDS could not find {0}", moModel.OutFile));
