@@ -31,6 +31,9 @@ namespace BMDS20
             fileMenu.DropDownItems.Add("E&xit", null, new EventHandler(exitMenu_Click));
 
             optionFileMenu = new ToolStripMenuItem("&Option File");
+            optionFileMenu.DropDownItems.Add(groupModelMenu("&New...", eToDo.create));
+            optionFileMenu.DropDownItems.Add(groupModelMenu("&Edit...", eToDo.edit));
+            optionFileMenu.DropDownItems.Add(groupModelMenu("&View...", eToDo.view));
 
             modelMenu = new ToolStripMenuItem("&Model");
             // One entry per group and model; Exponential and ToxicoDiffusion run only in optionFrm.
@@ -39,7 +42,9 @@ namespace BMDS20
             {
                 ToolStripMenuItem groupMenu = new ToolStripMenuItem(sGroup);
                 foreach (string sModel in oGroups.getGroup(sGroup).getNames())
-                    if (sModel != "Exponential" && sModel != "ToxicoDiffusion")
+                    if (sModel == "Exponential" || sModel == "ToxicoDiffusion")
+                        groupMenu.DropDownItems.Add(sModel, null, delegate { openOptionFrm(eToDo.run, sGroup, sModel); });
+                    else
                         groupMenu.DropDownItems.Add(sModel, null, new EventHandler(modelMenu_Click));
                 modelMenu.DropDownItems.Add(groupMenu);
             }
@@ -114,6 +119,64 @@ namespace BMDS20
             if (optsFrm.InitVariables(false))
                 optsFrm.Show();
             return optsFrm;
+        }
+
+        /// <summary>
+        /// A menu item holding the model table's groups, each with its models; a model opens the
+        /// older options screen for what eWhat says.
+        /// </summary>
+        private ToolStripMenuItem groupModelMenu(string sText, eToDo eWhat)
+        {
+            ToolStripMenuItem tsmiWhat = new ToolStripMenuItem(sText);
+            CGroups<string, CModels<string, CModelAttr<string>>> oGroups = CMiscellaneous.getGroups();
+            foreach (string sGroup in oGroups.getGroupNames())
+            {
+                ToolStripMenuItem tsmiGroup = new ToolStripMenuItem(sGroup);
+                foreach (string sModel in oGroups.getGroup(sGroup).getNames())
+                    tsmiGroup.DropDownItems.Add(sModel, null, delegate { openOptionFrm(eWhat, sGroup, sModel); });
+                tsmiWhat.DropDownItems.Add(tsmiGroup);
+            }
+            return tsmiWhat;
+        }
+
+        /// <summary>
+        /// Asks for the option file to edit or view, then for the dataset, and opens the older
+        /// options screen.
+        /// </summary>
+        private void openOptionFrm(eToDo eWhat, string sGroup, string sModel)
+        {
+            CRunParams runParms = new CRunParams();
+            runParms.doWhat = eWhat;
+            runParms.ModelGroup = sGroup;
+            runParms.ModelName = sModel;
+            if (eWhat == eToDo.edit || eWhat == eToDo.view)
+            {
+                OpenFileDialog ofdOpt = new OpenFileDialog();
+                ofdOpt.Filter = "Option files (*.opt)|*.opt";
+                ofdOpt.InitialDirectory = CMiscellaneous.getPath4Type(eFileTypes.optFile);
+                if (ofdOpt.ShowDialog(this) != DialogResult.OK)
+                    return;
+                runParms.OptionFile = ofdOpt.FileName;
+            }
+            runParms.DaxFile = askDataFile();
+            if (!string.IsNullOrEmpty(runParms.DaxFile))
+                showOptionFrm(runParms);
+        }
+
+        /// <summary>
+        /// Shows the older options screen as a child window; null when it cannot start.
+        /// </summary>
+        public optionFrm showOptionFrm(CRunParams runParms)
+        {
+            optionFrm optFrm = new optionFrm(this, ref runParms);
+            if (!optFrm.InitVariables(false))
+            {
+                optFrm.Dispose();
+                return null;
+            }
+            optFrm.MdiParent = this;
+            optFrm.Show();
+            return optFrm;
         }
 
         private void exitMenu_Click(object sender, EventArgs e)

@@ -29,13 +29,14 @@ namespace BMDS20
                     continue;
                 GroupBox groupBox = new GroupBox();
                 groupBox.Text = aRows[i, 0];
-                // A panel's background image, as Mono's PictureBox left the image unpainted.
-                Panel imagePanel = new Panel();
-                imagePanel.BackgroundImage = Image.FromFile(aRows[i, 1]);
-                imagePanel.Size = imagePanel.BackgroundImage.Size;
-                imagePanel.Location = new Point(5, 18);
-                groupBox.Size = new Size(imagePanel.Width + 10, imagePanel.Height + 25);
-                groupBox.Controls.Add(imagePanel);
+                PictureBox pictureBox = new PictureBox();
+                // An EMF is drawn into a half-size bitmap: Mono shows a metafile only that way
+                using (Image oImage = Image.FromFile(aRows[i, 1]))
+                    pictureBox.Image = new Bitmap(oImage, oImage.Width / 2, oImage.Height / 2);
+                pictureBox.Size = pictureBox.Image.Size;
+                pictureBox.Location = new Point(5, 18);
+                groupBox.Size = new Size(pictureBox.Width + 10, pictureBox.Height + 25);
+                groupBox.Controls.Add(pictureBox);
                 flPanel.Controls.Add(groupBox);
             }
             Controls.Add(flPanel);

@@ -91,7 +91,7 @@ namespace BMDS20.Tests
         {
             ToolStripMenuItem groupMenu = (ToolStripMenuItem)((ToolStripMenuItem)oMain.MainMenuStrip.Items[2]).DropDownItems[0];
             Assert.Equal("Continuous", groupMenu.Text);
-            Assert.Equal(new[] { "Polynomial", "Power" }, groupMenu.DropDownItems.Cast<ToolStripItem>().Select(t => t.Text).ToArray());
+            Assert.Equal(new[] { "Exponential", "Polynomial", "Power" }, groupMenu.DropDownItems.Cast<ToolStripItem>().Select(t => t.Text).ToArray());
             openOptions("optsmenu");
             Assert.Same(oMain, optsFrm.MdiParent);
             Assert.Equal("Dose", optsFrm.aColCtrl["DOSE"].Text);
