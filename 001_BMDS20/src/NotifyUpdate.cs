@@ -102,7 +102,8 @@ namespace BMDS20
 
                 if (!newVer)
                 {
-                    MessageBox.Show("You are running the most recent version of BMDS available");
+                    if (newVersion != null)
+                        MessageBox.Show("You are running the most recent version of BMDS available");
                 }
                 else
                 {

@@ -36,6 +36,7 @@ namespace BMDS20
             toolsMenu = new ToolStripMenuItem("&Tools");
 
             helpMenu = new ToolStripMenuItem("&Help");
+            helpMenu.DropDownItems.Add("Check for &Updates", null, new EventHandler(checkUpdatesMenu_Click));
 
             menuStrip1.Items.AddRange(new ToolStripItem[] { fileMenu, optionFileMenu, modelMenu, toolsMenu, helpMenu });
 
@@ -57,6 +58,7 @@ namespace BMDS20
             Text = "BMDS 2.0";
             Size = new System.Drawing.Size(900, 650);
             FormClosed += new FormClosedEventHandler(mainForm_FormClosed);
+            Load += new EventHandler(mainForm_Load);
         }
 
         private void exitMenu_Click(object sender, EventArgs e)
@@ -67,6 +69,20 @@ namespace BMDS20
         private void mainForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             Properties.Settings.Default.Save();
+        }
+
+        /// <summary>
+        /// At start, checks for updates as the updateCheck setting asks.
+        /// </summary>
+        private void mainForm_Load(object sender, EventArgs e)
+        {
+            new NotifyUpdate(false);
+        }
+
+        private void checkUpdatesMenu_Click(object sender, EventArgs e)
+        {
+            NotifyUpdate.ForceDownload = true;
+            new NotifyUpdate(true);
         }
     }
 }

@@ -1,0 +1,122 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using BMDS20;
+using Xunit;
+
+// Mono's windows are not safe to use from two test threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace BMDS20.Tests
+{
+    public class UpdateTests
+    {
+        private static string msRoot = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../"));
+
+        private static void setSetting(string sName, object oValue)
+        {
+            Type tSettings = typeof(mainForm).Assembly.GetType("BMDS20.Properties.Settings");
+            tSettings.GetProperty(sName).SetValue(tSettings.GetProperty("Default").GetValue(null), oValue);
+        }
+
+        /// <summary>
+        /// Keeps the download's reports for the test's own loop: Mono marshals them through one
+        /// control, owned by whichever test thread made the first window.
+        /// </summary>
+        private class CLoopContext : SynchronizationContext
+        {
+            public ConcurrentQueue<Action> qWork = new ConcurrentQueue<Action>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                qWork.Enqueue(() => d(state));
+            }
+        }
+
+        /// <summary>
+        /// Closes each message box as it opens and keeps its text.
+        /// </summary>
+        private static System.Windows.Forms.Timer closeMessageBoxes(List<string> lTexts)
+        {
+            System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer();
+            oTimer.Interval = 100;
+            oTimer.Tick += delegate
+            {
+                foreach (Form oBox in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    lTexts.Add((string)oBox.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(oBox));
+                    oBox.Close();
+                }
+            };
+            oTimer.Start();
+            return oTimer;
+        }
+
+        [Fact]
+        public void CheckForUpdatesDownloadsAndInstalls()
+        {
+            string sLog = Path.GetTempFileName();
+            string sFile = CMiscellaneous.getBMDS_HOME() + "Temp\\Update9999.msi";
+            File.Delete(sFile);
+            setSetting("sUpdateURL", "http://127.0.0.1:8765/version.txt");
+            Environment.SetEnvironmentVariable("PATH", msRoot + "stubs/update:" + Environment.GetEnvironmentVariable("PATH"));
+            Environment.SetEnvironmentVariable("MSIEXEC_LOG", sLog);
+            CLoopContext oLoop = new CLoopContext();
+            WindowsFormsSynchronizationContext.AutoInstall = false;
+            SynchronizationContext.SetSynchronizationContext(oLoop);
+            Process oServer = Process.Start(msRoot + "stubs/update/serve.sh");
+            try
+            {
+                for (int i = 0; i < 50; i++)
+                {
+                    try { new WebClient().DownloadString("http://127.0.0.1:8765/version.txt"); break; }
+                    catch (WebException) { Thread.Sleep(100); }
+                }
+                using (mainForm oMain = new mainForm())
+                {
+                    ToolStripMenuItem oHelp = (ToolStripMenuItem)oMain.MainMenuStrip.Items[4];
+                    oHelp.DropDownItems[0].PerformClick();
+                    NotifyUpdate oNotify = Application.OpenForms.OfType<NotifyUpdate>().Single();
+                    ((RadioButton)oNotify.Controls.Find("installNowBtn", true)[0]).Checked = true;
+                    ((Button)oNotify.Controls.Find("okBtn", true)[0]).PerformClick();
+                    for (int i = 0; i < 200 && new FileInfo(sLog).Length == 0; i++)
+                    {
+                        Action aWork;
+                        while (oLoop.qWork.TryDequeue(out aWork))
+                            aWork();
+                        Application.DoEvents();
+                        Thread.Sleep(50);
+                    }
+                }
+                long nSize = new FileInfo(msRoot + "stubs/update/www/Update9999.msi").Length;
+                Assert.Equal(nSize, new FileInfo(sFile).Length);
+                Assert.Equal("/i " + sFile + " " + nSize, File.ReadAllText(sLog).Trim());
+            }
+            finally
+            {
+                oServer.Kill();
+            }
+        }
+
+        [Fact]
+        public void StartCheckWithServerDownSaysSoAndGoesOn()
+        {
+            List<string> lTexts = new List<string>();
+            setSetting("sUpdateURL", "http://127.0.0.1:1/version.txt");
+            using (System.Windows.Forms.Timer oTimer = closeMessageBoxes(lTexts))
+            using (mainForm oMain = new mainForm())
+            {
+                oMain.Show();
+                Assert.True(oMain.Visible);
+            }
+            Assert.Equal(new[] { "BMDS could not check for the latest version.\nCheck your Internet connection and try again later." }, lTexts);
+        }
+    }
+}
