@@ -24,6 +24,7 @@ namespace BMDS20.Tests
             runParms.ModelName = sModel;
             runParms.DaxFile = ModelCoreTests.writeDax(sDax, msData);
             runParms.OptionFile = sOpt;
+            UpdateTests.setSetting("updateCheck", "Never");
             mForm.Show();
             return mForm.showOptionFrm(runParms);
         }

@@ -24,6 +24,7 @@ namespace BMDS20.Tests
 
         private void openOptions(string sName, string sModel = "Power")
         {
+            UpdateTests.setSetting("updateCheck", "Never");
             oMain.Show();
             string sDax = ModelCoreTests.writeDax(sName + ".dax",
                 "<Datarows><Dose>0</Dose><N>10</N><Mean>5.2</Mean><SD>1.1</SD></Datarows>" +

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using BMDS20;
@@ -47,6 +48,21 @@ namespace BMDS20.Tests
                 Assert.NotNull(oForm.statusStrip1.Items["leftToolStripStatusLabel"]);
                 Assert.IsType<ToolStripProgressBar>(oForm.statusStrip1.Items["toolStripProgressBar"]);
             }
+        }
+
+        [Fact]
+        public void StartCheckWithServerDownSaysSoAndGoesOn()
+        {
+            List<string> lTexts = new List<string>();
+            UpdateTests.setSetting("sUpdateURL", "http://127.0.0.1:1/version.txt");
+            UpdateTests.setSetting("updateCheck", "Startup");
+            using (System.Windows.Forms.Timer oTimer = UpdateTests.closeMessageBoxes(lTexts))
+            using (mainForm oMain = new mainForm())
+            {
+                oMain.Show();
+                Assert.True(oMain.Visible);
+            }
+            Assert.Equal(new[] { "BMDS could not check for the latest version.\nCheck your Internet connection and try again later." }, lTexts);
         }
 
         [Fact]
