@@ -120,5 +120,20 @@ namespace BMDS20.Tests
             }
         }
 
+        [Fact]
+        public void SavedSettingsKeepTheirDefaults()
+        {
+            // The test host's saved settings are removed, so every setting starts at its default.
+            foreach (string sConfig in Directory.GetFiles(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "user.config", SearchOption.AllDirectories))
+                if (sConfig.Contains("BMDS20.Tests"))
+                    File.Delete(sConfig);
+            System.Configuration.ApplicationSettingsBase oSettings = (System.Configuration.ApplicationSettingsBase)
+                Activator.CreateInstance(typeof(mainForm).Assembly.GetType("BMDS20.Properties.Settings"), true);
+            Assert.Equal("Startup", oSettings["updateCheck"]);
+            oSettings.Save();
+            oSettings.Reload();
+            Assert.Equal("Startup", oSettings["updateCheck"]);
+            Assert.Equal("http://127.0.0.1:8765/version.txt", oSettings["sUpdateURL"]);
+        }
     }
 }

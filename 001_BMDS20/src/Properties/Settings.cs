@@ -12,6 +12,17 @@ namespace BMDS20.Properties
             get { return defaultInstance; }
         }
 
+        /// <summary>
+        /// Mono saves a setting the program never assigned as empty, so each is assigned its own
+        /// value first.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (System.Configuration.SettingsProperty oProp in Properties)
+                this[oProp.Name] = this[oProp.Name];
+            base.Save();
+        }
+
         [System.Configuration.UserScopedSetting, System.Configuration.DefaultSettingValue("")]
         public string sTemporaryPath
         {
