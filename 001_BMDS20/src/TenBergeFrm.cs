@@ -119,6 +119,7 @@ namespace BMDS20
             Controls.Add(buttonPanel);
             Text = "ten Berge - " + tenBerge.TenBergeFile;
             Size = new System.Drawing.Size(870, 540);
+            FormClosing += new FormClosingEventHandler(TenBergeFrm_FormClosing);
         }
 
         /// <summary>
@@ -276,6 +277,18 @@ namespace BMDS20
         private void closeButton_Click(object sender, EventArgs e)
         {
             Close();
+        }
+
+        /// <summary>
+        /// Mono validates every box of the screen when it or the main window closes, so a box its
+        /// check refuses, such as an empty value, would keep both open. The screen closes anyway,
+        /// and before the main window's own check when that one closes.
+        /// </summary>
+        private void TenBergeFrm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            e.Cancel = false;
+            if (e.CloseReason == CloseReason.MdiFormClosing)
+                Dispose();
         }
     }
 }

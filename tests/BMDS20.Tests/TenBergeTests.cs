@@ -44,6 +44,26 @@ namespace BMDS20.Tests
                 click(oForm, "RunButton");
                 Assert.Contains("B1 =   1.9623E+00", File.ReadAllText(oForm.tenBerge.OutFile));
                 Assert.Contains("C4 = 1.9623", File.ReadAllText(CMiscellaneous.getBMDS_HOME() + "SysData\\tenBergePlotTemplate.xls.cells.txt"));
+                click(oForm, "CloseButton");
+                Assert.True(oForm.IsDisposed);
+            }
+        }
+
+        /// <summary>
+        /// Its empty value boxes must not keep the screen, or the main window, from closing.
+        /// </summary>
+        [Fact]
+        public void MainWindowExitClosesScreen()
+        {
+            UpdateTests.setSetting("updateCheck", "Never");
+            using (mainForm oMain = new mainForm())
+            {
+                oMain.Show();
+                TenBergeFrm oForm = new TenBergeFrm(CMiscellaneous.getBMDS_HOME() + "SysData\\tenBerge.xml");
+                oForm.MdiParent = oMain;
+                oForm.Show();
+                oMain.Close();
+                Assert.True(oMain.IsDisposed);
             }
         }
 
