@@ -187,17 +187,34 @@ namespace BMDS20
         }
 
         /// <summary>
+        /// SysData\Setting.xml with the model's own defaults (the model table's Defaults of the
+        /// model: value and attributes) in place of the shared ones.
+        /// </summary>
+        public static XmlDocument getModelDefaults(string sModel)
+        {
+            XmlDocument xSetting = new XmlDocument();
+            xSetting.Load(getBMDS_HOME() + "SysData\\Setting.xml");
+            foreach (XmlElement xOwn in getModelTable().SelectNodes("//Model[@Name='" + sModel + "']/Defaults/*"))
+            {
+                XmlElement xOpt = (XmlElement)xSetting.SelectSingleNode("//" + xOwn.Name);
+                xOpt.InnerText = xOwn.InnerText;
+                foreach (XmlAttribute xAttr in xOwn.Attributes)
+                    xOpt.SetAttribute(xAttr.Name, xAttr.Value);
+            }
+            return xSetting;
+        }
+
+        /// <summary>
         /// A model's Standard or Advanced option table: rows of [code, caption, data type, default
         /// value, state]. The codes and states come from the model table, the rest from
-        /// SysData\Setting.xml. An empty table is one row of nulls.
+        /// getModelDefaults. An empty table is one row of nulls.
         /// </summary>
         public static string[,] popStrArrayFromDefaults(string sModel, string sTable)
         {
             XmlNode xTable = getModelTable().SelectSingleNode("//Model[@Name='" + sModel + "']/" + sTable);
             string[] aWords = xTable == null ? new string[0] : xTable.InnerText.Split(new char[] { ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
             string[,] aRows = new string[Math.Max(aWords.Length, 1), 5];
-            XmlDocument xSetting = new XmlDocument();
-            xSetting.Load(getBMDS_HOME() + "SysData\\Setting.xml");
+            XmlDocument xSetting = getModelDefaults(sModel);
             for (int i = 0; i < aWords.Length; i++)
             {
                 string[] aParts = aWords[i].Split(':');
@@ -267,6 +284,13 @@ namespace BMDS20
         public static CBMDSModel createModel(string sModel, string sDaxFile, string sOptFile)
         {
             CBMDSModel oModel = null;
+            // Without an option file, a model with defaults of its own starts from a copy of
+            // Setting.xml that holds them.
+            if (string.IsNullOrEmpty(sOptFile) && getModelTable().SelectSingleNode("//Model[@Name='" + sModel + "']/Defaults") != null)
+            {
+                sOptFile = getPath4Type(eFileTypes.tempFile) + "\\" + sModel + "Setting.xml";
+                getModelDefaults(sModel).Save(sOptFile);
+            }
             switch (sModel)
             {
                 case "Power":

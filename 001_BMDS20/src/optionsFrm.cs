@@ -1098,6 +1098,7 @@ namespace BMDS20
                     lblOutFile.Enabled = true;
                     outFileTBox.Enabled = true;
                     outBrowseBtn.Enabled = true;
+                    dataFileShowBtn.Enabled = false;
                     outFileTBox.Text = moModel.OutFile;
                 }
                 runBtn.TabIndex = 7;

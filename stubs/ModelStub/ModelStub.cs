@@ -63,7 +63,8 @@ namespace ModelStub
         /// <summary>
         /// Lines 1-4: model name, user notes, data file, out file. Then option lines, the column
         /// names line and the numeric data rows at the end. The BMR line is the first later line
-        /// "BMRT BMR CVAR COLEV" (BMRT 0..4, 0 &lt; COLEV &lt; 1); defaults are used without one.
+        /// "BMRT BMR CVAR COLEV" (BMRT 0..4, for quantal data 0 added and 1 extra risk; 0 &lt;
+        /// COLEV &lt; 1); defaults are used without one.
         /// </summary>
         static void doModel(string sDFile)
         {
@@ -201,8 +202,9 @@ namespace ModelStub
             double dT = Math.Sqrt(-2 * Math.Log(1 - mdConf));
             double dZ = dT - (2.515517 + 0.802853 * dT + 0.010328 * dT * dT) / (1 + 1.432788 * dT + 0.189269 * dT * dT + 0.001308 * dT * dT * dT);
 
-            // Change from the control response the BMR asks for; quantal data use extra risk.
-            double dDelta = mbQuantal ? mdBmr * (1 - dA) : mnBmrt == 0 ? mdBmr : mnBmrt == 1 ? mdBmr * dSd0 : mnBmrt == 3 ? mdBmr - dA : mdBmr * dA;
+            // Change from the control response the BMR asks for; quantal data use added risk
+            // (BMRT 0) or extra risk.
+            double dDelta = mbQuantal ? (mnBmrt == 0 ? mdBmr : mdBmr * (1 - dA)) : mnBmrt == 0 ? mdBmr : mnBmrt == 1 ? mdBmr * dSd0 : mnBmrt == 3 ? mdBmr - dA : mdBmr * dA;
             dDelta = Math.Abs(dDelta);
             double dBmd = Math.Pow(dDelta / Math.Abs(dB), 1 / dK);
             double dBmdl = Math.Pow(dDelta / (Math.Abs(dB) + dZ * dSeB), 1 / dK);
@@ -223,7 +225,7 @@ namespace ModelStub
                 sw.WriteLine("   power           {0,-14}  NA", f(dK));
                 sw.WriteLine();
                 sw.WriteLine(" Specified effect = {0}", f(mdBmr));
-                sw.WriteLine(" Risk Type = {0}", mbQuantal ? "Extra risk" : maRiskText[mnBmrt]);
+                sw.WriteLine(" Risk Type = {0}", mbQuantal ? (mnBmrt == 0 ? "Added risk" : "Extra risk") : maRiskText[mnBmrt]);
                 sw.WriteLine(" Confidence level = {0}", f(mdConf));
                 sw.WriteLine(" BMD = {0}", f(dBmd));
                 sw.WriteLine(" BMDL = {0}", f(dBmdl));

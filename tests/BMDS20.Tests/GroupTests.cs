@@ -24,8 +24,8 @@ namespace BMDS20.Tests
             Assert.True(oModel.DoDFile());
             string[] aLines = File.ReadAllLines(oModel.DFilePath);
             Assert.Equal("Probit", aLines[0]);
-            Assert.EndsWith("pro_protest_Setting.out", aLines[3]);
-            Assert.Equal(new[] { "2", "500 1e-08 1e-08 1 1", "1 1 0 0.95", "-9999 -9999", "0", "-9999 -9999" },
+            Assert.EndsWith("pro_protest_ProbitSetting.out", aLines[3]);
+            Assert.Equal(new[] { "2", "500 1e-08 1e-08 1 1", "1 0.1 0 0.95", "-9999 -9999", "0", "-9999 -9999" },
                 new[] { aLines[4], aLines[5], aLines[6], aLines[7], aLines[8], aLines[9] });
             Assert.Equal(new[] { "Dose N Incidence", "0 20 1", "50 20 9" }, new[] { aLines[10], aLines[11], aLines[12] });
             Assert.Equal(13, aLines.Length);
@@ -49,7 +49,7 @@ namespace BMDS20.Tests
             Assert.True(oModel.DoDFile());
             string[] aLines = File.ReadAllLines(oModel.DFilePath);
             Assert.Equal("Rai_and_Van_Ryzin", aLines[0]);
-            Assert.Equal(new[] { "3 2 0", "500 1e-08 1e-08 1 1", "1 1 1 0.95", "-9999 -9999 -9999 -9999 -9999 -9999 -9999" },
+            Assert.Equal(new[] { "3 2 0", "500 1e-08 1e-08 1 1", "1 0.1 1 0.95", "-9999 -9999 -9999 -9999 -9999 -9999 -9999" },
                 new[] { aLines[4], aLines[5], aLines[6], aLines[7] });
             Assert.Equal(new[] { "Dose LSC N Incidence", "0 10 9 0", "0 12 12 1", "30 11 10 4" },
                 new[] { aLines[10], aLines[11], aLines[12], aLines[13] });

@@ -131,6 +131,19 @@ namespace BMDS20.Tests
         }
 
         [Fact]
+        public void ShowOpensDataset()
+        {
+            using (mainForm mForm = new mainForm())
+            {
+                optionFrm oForm = openOptionFrm(mForm, eToDo.edit, "Power", "optshow.dax", writeOpt("showpower.opt"));
+                ((Button)find(oForm, "dataFileShowBtn")).PerformClick();
+                DataForm dataFrm = mForm.MdiChildren.OfType<DataForm>().Single();
+                Assert.Equal(4, dataFrm.dataGridView1.Rows.Count);
+                Assert.Equal("7.8", dataFrm.dataGridView1.Rows[3].Cells[2].Value);
+            }
+        }
+
+        [Fact]
         public void NonNumberIsRefused()
         {
             using (mainForm mForm = new mainForm())

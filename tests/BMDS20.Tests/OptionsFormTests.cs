@@ -22,15 +22,14 @@ namespace BMDS20.Tests
         private mainForm oMain = new mainForm();
         private optionsFrm optsFrm;
 
-        private void openOptions(string sName, string sModel = "Power")
+        private void openOptions(string sName, string sModel = "Power", string sGroup = "Continuous",
+            string sRows = "<Datarows><Dose>0</Dose><N>10</N><Mean>5.2</Mean><SD>1.1</SD></Datarows>" +
+                "<Datarows><Dose>25</Dose><N>10</N><Mean>5.9</Mean><SD>1.2</SD></Datarows>" +
+                "<Datarows><Dose>100</Dose><N>10</N><Mean>7.8</Mean><SD>1.3</SD></Datarows>")
         {
             UpdateTests.setSetting("updateCheck", "Never");
             oMain.Show();
-            string sDax = ModelCoreTests.writeDax(sName + ".dax",
-                "<Datarows><Dose>0</Dose><N>10</N><Mean>5.2</Mean><SD>1.1</SD></Datarows>" +
-                "<Datarows><Dose>25</Dose><N>10</N><Mean>5.9</Mean><SD>1.2</SD></Datarows>" +
-                "<Datarows><Dose>100</Dose><N>10</N><Mean>7.8</Mean><SD>1.3</SD></Datarows>");
-            optsFrm = oMain.openModel("Continuous", sModel, sDax);
+            optsFrm = oMain.openModel(sGroup, sModel, ModelCoreTests.writeDax(sName + ".dax", sRows));
         }
 
         /// <summary>
@@ -100,6 +99,7 @@ namespace BMDS20.Tests
             Assert.Equal("1", optsFrm.aOtherCtrl["BMR"].Text);
             Assert.False(optsFrm.aOtherCtrl.ContainsKey("DEGP"));
             Assert.Equal("Default", optsFrm.aAdv2CboCtrl["POWER"].Text);
+            Assert.False(((Button)member("dataFileShowBtn")).Enabled);
             openOptions("optsmenu", "Polynomial");
             Assert.Equal("3", optsFrm.aOtherCtrl["DGRPS"].Text);
         }
@@ -124,11 +124,11 @@ namespace BMDS20.Tests
             Assert.StartsWith("Data successfully saved", oMain.statusStrip1.Items["leftToolStripStatusLabel"].Text);
         }
 
-        [Fact]
-        public void RunShowsGraphTextAndParsedBmd()
+        /// <summary>
+        /// Presses Run and waits for the output window.
+        /// </summary>
+        private graphOutForm runToOutput()
         {
-            openOptions("optsrun");
-            optsFrm.aOtherCtrl["BMR"].Text = "1.5";
             Button runBtn = (Button)member("runBtn");
             SynchronizationContext oldContext = SynchronizationContext.Current;
             PumpContext pumpContext = new PumpContext();
@@ -142,7 +142,15 @@ namespace BMDS20.Tests
                 while (pumpContext.qWork.TryDequeue(out aWork))
                     aWork();
             }
-            graphOutForm graphFrm = oMain.MdiChildren.OfType<graphOutForm>().Single();
+            return oMain.MdiChildren.OfType<graphOutForm>().Single();
+        }
+
+        [Fact]
+        public void RunShowsGraphTextAndParsedBmd()
+        {
+            openOptions("optsrun");
+            optsFrm.aOtherCtrl["BMR"].Text = "1.5";
+            graphOutForm graphFrm = runToOutput();
             string sOut = File.ReadAllText(optsFrm.moModel.OutFile);
             Assert.Contains("Specified effect = 1.5", sOut);
             Assert.Contains(sOut.Split('\n').First(s => s.StartsWith(" BMDL =")).Trim(), ((SplitContainer)graphFrm.Controls[0]).Panel2.Controls[0].Text);
@@ -156,13 +164,31 @@ namespace BMDS20.Tests
         }
 
         [Fact]
-        public void ShowOpensDataset()
+        public void NestedModelRunsWithAddedRisk()
         {
-            openOptions("optsshow");
-            ((Button)member("dataFileShowBtn")).PerformClick();
-            DataForm dataFrm = oMain.MdiChildren.OfType<DataForm>().Single();
-            Assert.Equal(3, dataFrm.dataGridView1.Rows.Count);
-            Assert.Equal("7.8", dataFrm.dataGridView1.Rows[2].Cells[2].Value);
+            openOptions("optsnested", "Rai_and_Van_Ryzin", "Nested_Dichotomous",
+                "<Datarows><Dose>0</Dose><LSC>10</LSC><N>9</N><Incidence>0</Incidence></Datarows>" +
+                "<Datarows><Dose>0</Dose><LSC>12</LSC><N>12</N><Incidence>1</Incidence></Datarows>" +
+                "<Datarows><Dose>30</Dose><LSC>11</LSC><N>10</N><Incidence>4</Incidence></Datarows>" +
+                "<Datarows><Dose>30</Dose><LSC>9</LSC><N>9</N><Incidence>3</Incidence></Datarows>");
+            Assert.True(optsFrm.Visible);
+            ((ComboBox)optsFrm.aOtherCtrl["BMRT"]).SelectedItem = "Added";
+            graphOutForm graphFrm = runToOutput();
+            Assert.Contains(" Risk Type = Added risk", File.ReadAllText(optsFrm.moModel.OutFile));
+            Assert.NotNull(graphFrm.pictureBox1.Image);
+        }
+
+        [Fact]
+        public void ProbitOpensWithQuantalDefaultsAndClosesQuietly()
+        {
+            openOptions("optsprobit", "Probit", "Dichotomous",
+                "<Datarows><Dose>0</Dose><N>20</N><Incidence>1</Incidence></Datarows><Datarows><Dose>50</Dose><N>20</N><Incidence>9</Incidence></Datarows>");
+            ComboBox cboBmrt = (ComboBox)optsFrm.aOtherCtrl["BMRT"];
+            Assert.Equal("Extra", cboBmrt.Text);
+            Assert.Equal(new[] { "Extra", "Added" }, cboBmrt.Items.Cast<string>().ToArray());
+            Assert.Equal("0.1", optsFrm.aOtherCtrl["BMR"].Text);
+            Assert.Null(answerDialog(optsFrm.Close, DialogResult.OK));
+            Assert.True(optsFrm.IsDisposed);
         }
 
         [Fact]
