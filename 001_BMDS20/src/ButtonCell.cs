@@ -24,7 +24,8 @@ namespace BMDS20
             cs.BackColor = Color.Gray;
             cs.ForeColor = Color.White;
 
-            graphics.DrawString("Menu->", new Font("Ariel",10), Brushes.White, new PointF());
+            using (Font font = new Font("Ariel", 10))
+                graphics.DrawString("Menu->", font, Brushes.White, new PointF(cellBounds.X, cellBounds.Y));
 
 
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText, cs, advancedBorderStyle, paintParts);

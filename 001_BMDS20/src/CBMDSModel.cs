@@ -77,10 +77,12 @@ namespace BMDS20
        /// <summary>
        /// Deletes generated files only when their path contains "tmp" in any case, so files written
        /// next to user data are left alone. It runs on the finalizer thread at an unpredictable
-       /// time.
+       /// time, so a file still in use is left where it is.
        /// </summary>
        ~CBMDSModel()
        {
+           try
+           {
             if (!string.IsNullOrEmpty(mDFilePath) && mDFilePath.ToLower().Contains("tmp") && File.Exists(mDFilePath))
                 File.Delete(mDFilePath);
             if (!string.IsNullOrEmpty(mGraphFile) && mGraphFile.ToLower().Contains("tmp") && File.Exists(mGraphFile))
@@ -89,6 +91,10 @@ namespace BMDS20
                 File.Delete(mFile002);
             if (!string.IsNullOrEmpty(mPltFile) && mPltFile.ToLower().Contains("tmp") && File.Exists(mPltFile))
                 File.Delete(mPltFile);
+           }
+           catch (Exception ex)
+           {
+           }
         }
 
         /// <summary>
@@ -107,12 +113,11 @@ namespace BMDS20
         }
 
         /// <summary>
-        /// Keeps reference hashing, so two models that Equals calls equal can still hash
-        /// differently and a hashed collection treats them as distinct.
+        /// Hashes the names Equals compares, so two models that Equals calls equal hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return (ModelName + "|" + GroupName + "|" + DataFile + "|" + SettingFile).GetHashCode();
         }
 
         public CBMDSModel(string sDat, string sSet)
@@ -361,13 +366,13 @@ namespace BMDS20
         }
         /// <summary>
         /// For exponential models not grouped (GRPD not "1"), it also copies the M2..M5 variants
-        /// that sit beside the main file. It always returns true, whatever the copies did.
+        /// that sit beside the main file. It returns whether the main file was copied.
         /// </summary>
         private bool copyShortOutFiles(string sSrc, string sTarget)
         {
             bool bRtn = true;
 
-            copyShortOutFile(sSrc, sTarget);
+            bRtn = copyShortOutFile(sSrc, sTarget);
             if(ModelName.ToLower().Contains("exponential") && getVarValue("GRPD") != "1")
             {
                 StringBuilder sbSN = new StringBuilder();
@@ -436,9 +441,8 @@ namespace BMDS20
                     sbLongName.Append("\\");
                 sbLongName.Append("M" + nMod.ToString());
                 sbLongName.Append(Path.GetFileNameWithoutExtension(OutFile) + sExt);
-                // File.Copy without overwrite throws if the target already exists, which
-                // copyShort2Long turns into a false result.
-                File.Copy(sTag, sbLongName.ToString());
+                // A variant left by an earlier run is overwritten.
+                File.Copy(sTag, sbLongName.ToString(), true);
                 File.Delete(sTag);
             }
 
@@ -471,7 +475,7 @@ namespace BMDS20
                         }
                     }
                     if (!bEmptyOut)
-                        copyShortOutFiles(ShortOutFile, OutFile);
+                        bRtn = copyShortOutFiles(ShortOutFile, OutFile);
                     // This check is case-sensitive while the others lower-case the name. The
                     // variants copied here use copyShortOutFile, so their embedded paths are
                     // rewritten too.
@@ -865,7 +869,7 @@ namespace BMDS20
                             if (!Properties.Settings.Default.sOutputPath.EndsWith("\\"))
                                 mOutFile = Properties.Settings.Default.sOutputPath + "\\" + Path.GetFileNameWithoutExtension(DFilePath) + ".out";
                             else
-                                mOutFile = Properties.Settings.Default.sOutputPath + Path.GetFileNameWithoutExtension(mDFilePath) + ".out";
+                                mOutFile = Properties.Settings.Default.sOutputPath + Path.GetFileNameWithoutExtension(DFilePath) + ".out";
                     }
 
                 }
@@ -939,7 +943,7 @@ namespace BMDS20
             set { mGraphFile = value; }
         }
 
-        public virtual string ToString()
+        public override string ToString()
         {
             return GroupName;
         }
@@ -1062,9 +1066,9 @@ namespace BMDS20
                             return bRtn;
                         }
                     }
-                    // Without a data map, all three tables must have a first row, or the
-                    // executable is treated as missing.
-                    if (!bUseDataMap && (dArr[0, 0] == null || dAStnd[0, 0] == null || dAAdv[0, 0] == null))
+                    // Without a data map, the column and standard tables must have a first row, or
+                    // the executable is treated as missing; the advanced table may be empty.
+                    if (!bUseDataMap && (dArr[0, 0] == null || dAStnd[0, 0] == null))
                     {
                         if (errLog != null)
                             errLog.WriteString(string.Format("Error opening {0} or \nmodel executable does not exist.", SettingFile));
@@ -1193,9 +1197,8 @@ namespace BMDS20
                             sb.Append(rows.Current.InnerXml + ":");
                         }
                     }
-                    // Length above 3 requires at least two characters inside the delimiters, so a
-                    // single one-character dose such as ":0:" is not counted.
-                    if (sb.Length > 3)
+                    // Anything after the leading ":" is at least one dose, e.g. ":0:".
+                    if (sb.Length > 1)
                     {
                         sb.Remove(sb.Length - 1, 1);
                         sb.Remove(0, 1);
@@ -1582,9 +1585,10 @@ namespace BMDS20
                 }
                 catch (Exception e)
                 {
-                    // A repeated header name lands here. A header that is also a variable name
-                    // makes the next loop's Add throw, and that is reported as a duplicate.
-                    dictNA.Add(m_aColHeaders[i].ToString(), i);
+                    // A repeated header name lands here, however often it repeats. A header that is
+                    // also a variable name makes the next loop's Add throw, and that is reported as
+                    // a duplicate.
+                    dictNA[m_aColHeaders[i].ToString()] = i;
                 }
             }
 

@@ -61,7 +61,10 @@ namespace BMDS20
             int nParms = 0;
 
             if (xDocDataFile == null)
+            {
+                xDocDataFile = new XmlDocument();
                 xDocDataFile.Load(DataFile);
+            }
             XmlDocument xDoc = loadXmlOptionDoc();
             StringBuilder strData = new StringBuilder("");
             StringBuilder sb = new StringBuilder("");
@@ -107,7 +110,7 @@ namespace BMDS20
                     // On any message, the dialog is shown, the stream is closed and nothing
                     // further is written.
                     StringBuilder im = validateDMap();
-                    if (im.Length > 0)
+                    if (im != null && im.Length > 0)
                     {
                         strData.Clear(); //To reuse the StringBuilder, with the following display dialog
                         if (!string.IsNullOrEmpty(DataFile))
@@ -430,7 +433,8 @@ namespace BMDS20
 
         public void popArrayFromData()
         {
-            if (this.validateDMap().Length > 0)
+            StringBuilder sbIssues = this.validateDMap();
+            if (sbIssues != null && sbIssues.Length > 0)
                 return;
             string[] sArray = this.getColumnAssignments();      
         }
@@ -458,7 +462,10 @@ namespace BMDS20
             }
 
             if (xDocDataFile == null)
+            {
+                xDocDataFile = new XmlDocument();
                 xDocDataFile.Load(DataFile);
+            }
             XmlNodeList xNodeList;
             XmlNode xNode;
             XmlElement root = xDocDataFile.DocumentElement;

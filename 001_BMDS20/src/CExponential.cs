@@ -20,8 +20,8 @@ namespace BMDS20
                 this.readDax2Datamap();
             this.InitPower();
         }
-        public CExponential(DataGridView dataGridView1) : base(dataGridView1) { ModelName = "Exponential"; }
-        public CExponential(Dictionary<string, List<string>> dMap) : base(dMap) { ModelName = "Exponential"; }
+        public CExponential(DataGridView dataGridView1) : base(dataGridView1) { ModelName = "Exponential"; this.InitPower(); }
+        public CExponential(Dictionary<string, List<string>> dMap) : base(dMap) { ModelName = "Exponential"; this.InitPower(); }
 
         public CExponential(String sDataFile, String sSetFile)
         {

@@ -22,20 +22,19 @@ namespace BMDS20
             if (dataMap == null || dataMap.Count == 0) readDax2Datamap();
             this.InitPolynomial();
         }
-        /// <summary>
-        /// Grid and map constructors skip InitPolynomial, so the options row keeps the base value.
-        /// </summary>
         public CPolynomial(DataGridView dataGridView1)
             : base(dataGridView1)
         {
 
             this.ModelName = "Polynomial";
+            this.InitPolynomial();
         }
 
         public CPolynomial(Dictionary<string, List<string>> dMap)
             : base(dMap)
         {
             this.ModelName = "Polynomial";
+            this.InitPolynomial();
         }
 
         public CPolynomial(string sDataFile, string sSetFile)

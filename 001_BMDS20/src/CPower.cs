@@ -22,20 +22,19 @@ namespace BMDS20
             if (dataMap == null || dataMap.Count == 0) readDax2Datamap();
             this.InitPower();
         }
-        /// <summary>
-        /// Grid and map constructors skip InitPower, so the options row keeps the base value.
-        /// </summary>
         public CPower(DataGridView dataGridView1)
             : base(dataGridView1)
         {
 
             this.ModelName = "Power";
+            this.InitPower();
         }
 
         public CPower(Dictionary<string, List<string>> dMap)
             : base(dMap)
         {
             this.ModelName = "Power";
+            this.InitPower();
         }
 
         public CPower(string sDataFile, string sSetFile)

@@ -25,20 +25,19 @@ namespace BMDS20
             this.InitProbit();
         }
 
-        /// <summary>
-        /// Grid and map constructors skip InitProbit, so the options row keeps the base value.
-        /// </summary>
         public CProbit(DataGridView dataGridView1)
             : base(dataGridView1)
         {
 
             this.ModelName = "Probit";
+            this.InitProbit();
         }
 
         public CProbit(Dictionary<string, List<string>> dMap)
             : base(dMap)
         {
             this.ModelName = "Probit";
+            this.InitProbit();
         }
 
         public CProbit(string sDataFile, string sSetFile)

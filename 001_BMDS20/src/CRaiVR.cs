@@ -28,12 +28,14 @@ namespace BMDS20
             : base(dataGridView1)
         {
             this.ModelName = "Rai_and_Van_Ryzin";
+            this.InitRaiVR();
         }
 
         public CRaiVR(Dictionary<string, List<string>> dMap)
             : base(dMap)
         {
             this.ModelName = "Rai_and_Van_Ryzin";
+            this.InitRaiVR();
         }
 
        

@@ -509,9 +509,8 @@ namespace BMDS20
 
                 // get the number of product/terms present in the model
                 z = 0;
-                // A product counts only when both PRODUCTx and TERMx are set. The pairs are then
-                // written for x = 1..z, so a set pair placed after an empty slot is counted but
-                // not written.
+                // A product counts only when both PRODUCTx and TERMx are set; the counted pairs
+                // are then written on one line, whichever slots they sit in.
                 for (x = 1; x < 4; x++)
                 {
                     sbFragment.Remove(0, sbFragment.Length);
@@ -524,7 +523,8 @@ namespace BMDS20
                 }
                 stream.WriteLine(z);
 
-                for (x = 1; x <= z; x++)
+                cntr = 0;
+                for (x = 1; x < 4; x++)
                 {
                     sbFragment.Remove(0, sbFragment.Length);
                     sbTmp.Remove(0, sbTmp.Length);
@@ -533,8 +533,9 @@ namespace BMDS20
 
                     if (!String.IsNullOrEmpty(getVarValue(sbFragment.ToString())) && !String.IsNullOrEmpty(getVarValue(sbTmp.ToString())))
                     {
+                        cntr++;
                         stream.Write("{0} ", tmpList.IndexOf(getVarValue(sbFragment.ToString())) + 1);
-                        if (x == z)
+                        if (cntr == z)
                             stream.WriteLine("{0}", tmpList.IndexOf(getVarValue(sbTmp.ToString())) + 1);
                         else
                             stream.Write("{0} ", tmpList.IndexOf(getVarValue(sbTmp.ToString())) + 1);
@@ -549,7 +550,7 @@ namespace BMDS20
                     stream.WriteLine("dose");
                     stream.Write("{0} {1} {2} {3} ", getVarValue("CCINDOSE").Replace(",", "."), getVarValue("SDEVCDOSE").Replace(",", "."),
                         getVarValue("PERRIDOSE").Replace(",", "."), tmpList.IndexOf(getVarValue("CORRVALDOSE")) + 1);
-                    if (n == 0)
+                    if (t < 2)
                         stream.WriteLine("");
                     else
                     {
@@ -579,7 +580,7 @@ namespace BMDS20
                                 sbTmp.Remove(0, sbTmp.Length);
                                 sbTmp.Append(getVarValue(sbFragment.ToString()));
 
-                                if (x == n -1)
+                                if (x == t - 1)
                                     stream.WriteLine(sbTmp.ToString());
                                 else
                                     stream.Write("{0} ", sbTmp.ToString());
@@ -592,7 +593,7 @@ namespace BMDS20
                 {
                     stream.WriteLine("response");
                     stream.Write("{0} {1} ", getVarValue("CCINRESP").Replace(",", "."), getVarValue("SDEVCRESP").Replace(",", "."));
-                    if (n == 0)
+                    if (t == 0)
                         stream.WriteLine("");
                     else
                     {
@@ -620,7 +621,7 @@ namespace BMDS20
                                 sbTmp.Remove(0, sbTmp.Length);
                                 sbTmp.Append(getVarValue(sbFragment.ToString()));
 
-                                if (x == n)
+                                if (x == t)
                                     stream.WriteLine(sbTmp.ToString());
                                 else
                                     stream.Write("{0} ", sbTmp.ToString());
@@ -975,7 +976,7 @@ namespace BMDS20
             Microsoft.Win32.RegistryKey excel = classesRoot.OpenSubKey("Excel.Application");
             // The check looks for the Excel registration under HKEY_CLASSES_ROOT before starting
             // Excel through COM.
-            if (classesRoot.OpenSubKey("Excel.Application") == null)
+            if (excel == null)
             {
                 MessageBox.Show("Could not find Excel application...aborting process.", "Excel Not Found", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
@@ -1013,6 +1014,7 @@ namespace BMDS20
                 }
                 catch (Exception ex)
                 {
+                    bRV = false;
                     MessageBox.Show(OutFile +
                         "\nMessage: " + ex.Message +
                         "\nTargetSite: " + ex.TargetSite +
@@ -1222,6 +1224,7 @@ namespace BMDS20
                     }
                     catch (Exception ex)
                     {
+                        bRV = false;
                         MessageBox.Show(OutFile +
                             "\nMessage: " + ex.Message +
                             "\nTargetSite: " + ex.TargetSite +

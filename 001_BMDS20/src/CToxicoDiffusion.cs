@@ -62,10 +62,9 @@ namespace BMDS20
                     if (string.IsNullOrEmpty(DataFile))
                     {
                         string fTemp = Path.GetTempPath();
-                        // Here the condition is true whenever the setting is not "empty", and also
-                        // when it is "empty" but that value is non-empty, so the path in settings
-                        // always replaces the system temporary path.
-                        if (Settings.Default.sTemporaryPath != "empty" || !string.IsNullOrEmpty(Settings.Default.sTemporaryPath)) fTemp = Settings.Default.sTemporaryPath;
+                        // The path in settings replaces the system temporary path unless it is
+                        // empty or still the "empty" placeholder.
+                        if (Settings.Default.sTemporaryPath != "empty" && !string.IsNullOrEmpty(Settings.Default.sTemporaryPath)) fTemp = Settings.Default.sTemporaryPath;
                         if (!fTemp.EndsWith("\\")) fTemp += "\\";
                         // When there is no DataFile, a fresh temp file name with its extension
                         // changed to .dax becomes the base for the derived .txt and .rdat names.
@@ -253,9 +252,10 @@ namespace BMDS20
             else
             {
                 int cntTable = 0;
+                StreamWriter sw = null;
                 try
                 {
-                    StreamWriter sw = new StreamWriter(TextFile, false, System.Text.Encoding.ASCII);
+                    sw = new StreamWriter(TextFile, false, System.Text.Encoding.ASCII);
                     DataTable dt;
                     DataColumnCollection dcc;
                     DataRowCollection drc;
@@ -291,6 +291,7 @@ namespace BMDS20
                     sw.Flush(); sw.Close();
                 }
                 catch (IOException) { MessageBox.Show("Could not create data file."); }
+                finally { if (sw != null) sw.Close(); }
                 // cntTable is never incremented, so the DataSet path always returns 0. The dataMap
                 // path returns dataMap.Count, which includes the header entry.
                 return cntTable;

@@ -66,7 +66,7 @@ namespace BMDS20
                             if (!adOutVar.ContainsKey(aVar.CodeName))
                                 adOutVar.Add(aVar.CodeName, aVar);
                             if (!bLookUpEmpty)
-                                adLookUp.Add(sAttr, aVar.CodeName);
+                                addLookUpVar(sAttr, aVar.CodeName);
                         }
                     }
                 }//for

@@ -17,15 +17,13 @@ namespace BMDS20
         public CoutParsedKey(string sKey)
         {
             string sKeyLocal = sKey.Trim(); //make a local copy
-            // The stored key is the untrimmed argument, so a key passed with spaces never equals a
-            // trimmed lookup in isKeyEqualTo.
-            this.msKey = new string(sKey.ToCharArray());
+            this.msKey = new string(sKeyLocal.ToCharArray());
 
         }
         public bool isKeyEqualTo(string sKeyWhat)
         {
-            // Only the argument is trimmed and upper-cased; the stored key is upper-cased but not
-            // trimmed.
+            // The argument is trimmed and upper-cased; the stored key, trimmed when stored, is
+            // upper-cased.
             string sLocal = sKeyWhat.Trim(); 
             sLocal = sLocal.ToUpper();
             return (this.msKey.ToUpper() == sLocal);

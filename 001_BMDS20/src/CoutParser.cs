@@ -46,10 +46,10 @@ namespace BMDS20
         private string msLine1;
         private IDictionary<string, List<List<string>>> adArrVars = new Dictionary<string, List<List<string>>>();
         /// <summary>
-        /// Scratch for one "name = value ... name = value" line; five rows caps it at five
-        /// name/value pairs.
+        /// Scratch for one "name = value ... name = value" line; nine rows hold the nine pieces
+        /// such a line may be split into.
         /// </summary>
-        private string[,] regexArr = new string[5, (int)eReg.value + 1];
+        private string[,] regexArr = new string[9, (int)eReg.value + 1];
 
         public IDictionary<string, COutVars<string>> adOutVar = new Dictionary<string, COutVars<string>>();
         public CoutParser()
@@ -411,7 +411,7 @@ namespace BMDS20
                             {
                                 if (String.IsNullOrEmpty(adOutVar[sbLook.ToString()].Value))
                                 {
-                                    adOutVar[sbLook.ToString()].Value = this.regexArr[i, (int)eReg.value].Trim();
+                                    adOutVar[sbLook.ToString()].Value = (this.regexArr[i, (int)eReg.value] ?? "").Trim();
                                     nMaxCol++;
                                     if (bByArray) bByArray = false;
                                 }
@@ -420,8 +420,9 @@ namespace BMDS20
 
                             }
                         }
-                        // An empty slot means fewer than five pairs were on the line, and the line
-                        // is then dropped without falling through to the table handling below.
+                        // An empty slot means fewer pairs than the scratch holds were on the line,
+                        // and the line is then dropped without falling through to the table
+                        // handling below.
                         if (nCol > 0)
                             continue;
                         if (nMaxCol > 0)
@@ -490,7 +491,7 @@ namespace BMDS20
                             nRow = sArrVars.Length;
                             // A short line right after the first blank inside "Tests of Interest"
                             // is skipped and counted as a second blank line.
-                            if (nRow < 4 && nBlankLines == 1 && reHeaderSB.ToString().Contains("Tests of Interest"))
+                            if (nRow < 4 && nBlankLines == 1 && sHeaders.Contains("Tests of Interest"))
                             {
                                 nBlankLines++;
                                 continue;

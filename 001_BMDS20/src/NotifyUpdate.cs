@@ -102,7 +102,7 @@ namespace BMDS20
 
                 if (!newVer)
                 {
-                    if (newVersion != null)
+                    if (msgbox && newVersion != null)
                         MessageBox.Show("You are running the most recent version of BMDS available");
                 }
                 else
@@ -220,6 +220,7 @@ namespace BMDS20
             MSIEXEC.Start();
             rt = MSIEXEC.WaitForExit(60000);
             string output = MSIEXEC.StandardError.ReadToEnd().Trim();
+            MSIEXEC.Close();
 
             if (output != string.Empty || !rt)
             {

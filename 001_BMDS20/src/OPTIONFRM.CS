@@ -161,7 +161,7 @@ namespace BMDS20
                             moModel.copyShort2Long(eFileTypes.oo2File);
                         }
                         string szPlotDir = Path.GetTempPath();
-                        if (!(Properties.Settings.Default.sTemporaryPath == "empty") || (!string.IsNullOrEmpty(Properties.Settings.Default.sTemporaryPath)))
+                        if (!(Properties.Settings.Default.sTemporaryPath == "empty") && (!string.IsNullOrEmpty(Properties.Settings.Default.sTemporaryPath)))
                             szPlotDir = Properties.Settings.Default.sTemporaryPath;
                         char[] delim = { '\\' };
                         StringBuilder sbEmfFile = new StringBuilder();
@@ -683,8 +683,7 @@ namespace BMDS20
                 foreach (string skey in aColCtrl.Keys)
                 {   // Not AdvGroupBox yet - No categorization for adjustables
                     Label tmp = new Label();
-                    tmp.Margin.Top.Equals(3);
-                    tmp.Margin.Left.Equals(1); tmp.Margin.Right.Equals(1); tmp.Margin.Bottom.Equals(1);
+                    tmp.Margin = new Padding(1, 3, 1, 1);
                     tmp.ForeColor = System.Drawing.Color.Black;
                     tmp.Dock = DockStyle.Fill;
                     tmp.TextAlign = ContentAlignment.MiddleRight;
@@ -732,8 +731,7 @@ namespace BMDS20
                 foreach (string skey in aAdv1Ctrl.Keys)
                 {
                     Label tmp = new Label();
-                    tmp.Margin.Top.Equals(3);
-                    tmp.Margin.Left.Equals(1); tmp.Margin.Right.Equals(1); tmp.Margin.Bottom.Equals(1);
+                    tmp.Margin = new Padding(1, 3, 1, 1);
                     tmp.ForeColor = Color.Black;
                     tmp.Dock = DockStyle.Fill;
                     tmp.TextAlign = ContentAlignment.MiddleRight;
@@ -764,7 +762,7 @@ namespace BMDS20
                     foreach (string skey in aAdv2Ctrl.Keys)
                     {
                         Label tmp = new Label();
-                        tmp.Margin.All.Equals(1);
+                        tmp.Margin = new Padding(1);
                         tmp.ForeColor = Color.Black;
                         tmp.Dock = DockStyle.Fill;
                         tmp.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, FontStyle.Bold | FontStyle.Italic, GraphicsUnit.Point, ((byte)(0)));
@@ -905,7 +903,7 @@ namespace BMDS20
                     foreach (string skey in aAdv2Ctrl.Keys)
                     {
                         Label tmp = new Label();
-                        tmp.Margin.All.Equals(1);
+                        tmp.Margin = new Padding(1);
                         tmp.ForeColor = Color.Black;
                         tmp.Dock = DockStyle.Fill;
 
@@ -982,7 +980,7 @@ namespace BMDS20
                     else
                     {
                         Label tmp = new Label();
-                        tmp.Margin.All.Equals(1);
+                        tmp.Margin = new Padding(1);
                         tmp.ForeColor = Color.Black;
                         tmp.Dock = DockStyle.Fill;
                         tmp.TextAlign = ContentAlignment.MiddleRight;
@@ -1091,7 +1089,7 @@ namespace BMDS20
                     foreach (string skey in aDescCtrl.Keys)
                     {
                         Label tmp = new Label();
-                        tmp.Margin.All.Equals(1);
+                        tmp.Margin = new Padding(1);
                         tmp.ForeColor = Color.Black;
                         tmp.Dock = DockStyle.Fill;
                         tmp.TextAlign = ContentAlignment.MiddleRight;
@@ -1200,6 +1198,8 @@ namespace BMDS20
                 {
                     if (drChoice == DialogResult.Yes)
                     {
+                        // Stays cancelled unless the save below succeeds.
+                        LastAct = eLastAct.cancelled;
                         if (bNewFile)
                         {
                             SaveFileDialog sfDlg = saveFilePrompt();
@@ -1221,9 +1221,11 @@ namespace BMDS20
                     }
                     else
                         LastAct = eLastAct.none;
-                    e.Cancel = false;
+                    // After Yes, a declined file dialog or a refused save keeps the form open.
+                    e.Cancel = (LastAct == eLastAct.cancelled);
+                    if (e.Cancel)
+                        return;
                     bDataChanged = false;
-                    mainForm.miMdiKidCount--;
                     if (!bNewFile)
                     {
                         mMainTStripStatusLabel.ForeColor = Color.Black;
@@ -1231,6 +1233,8 @@ namespace BMDS20
                     }
                 }
             }
+            if (!e.Cancel)
+                mainForm.miMdiKidCount--;
             if (!e.Cancel && LastAct == eLastAct.saved)
             {
                 if (mItsMe != null)
@@ -1286,7 +1290,7 @@ namespace BMDS20
             }
             else
             {
-                bDataChanged = (!saveAllDGV2Xml(runParms.OptionFile)); // Original file is being overwritten
+                bDataChanged = (!saveAllDGV2Xml(SettingFile)); // The open file, or the last Save As, is overwritten
             }
         }
         /// <summary>

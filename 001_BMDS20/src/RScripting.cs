@@ -122,15 +122,18 @@ namespace BMDS20
 
             // The machine-wide R install is preferred; the per-user registry key is read only when
             // no machine-wide key exists.
-            if (Registry.LocalMachine.OpenSubKey(@"Software\R-core\R") != null)
+            RegistryKey rKey = Registry.LocalMachine.OpenSubKey(@"Software\R-core\R", false);
+            if (rKey != null)
             {
-                sRPath = CMiscellaneous.convBS2Slash(Convert.ToString((Registry.LocalMachine.OpenSubKey(@"Software\R-core\R", false)).GetValue("InstallPath")),cBslash);
+                sRPath = CMiscellaneous.convBS2Slash(Convert.ToString(rKey.GetValue("InstallPath")),cBslash);
  
             }
             else
             {
-                sRPath = CMiscellaneous.convBS2Slash(Convert.ToString(Registry.CurrentUser.OpenSubKey(@"Software\R-core\R", false)?.GetValue("InstallPath")),cBslash);   
+                rKey = Registry.CurrentUser.OpenSubKey(@"Software\R-core\R", false);
+                sRPath = CMiscellaneous.convBS2Slash(Convert.ToString(rKey?.GetValue("InstallPath")),cBslash);   
             }           
+            if (rKey != null) rKey.Close();
 
             // Prefers the 32-bit Rscript, then the 64-bit one, then bin itself; the last choice is
             // not checked here, so executeScript tests that the file exists.
@@ -190,8 +193,14 @@ namespace BMDS20
             // Start the process
             rProc.StartInfo = startInfo;
             rProc.Start();
+            // The redirected output is read to its end, so R never blocks on a full pipe.
+            if (startInfo.RedirectStandardOutput)
+                rProc.StandardOutput.ReadToEnd();
 	        // Blocks the calling thread until R exits.
 	        rProc.WaitForExit();
+            // A nonzero exit code is R's failure.
+            if (rProc.ExitCode != 0)
+                stdError = string.Format("R ended with exit code {0}.", rProc.ExitCode);
 
             // Success depends only on stdError, which InitClass resets to null.
             if (!String.IsNullOrEmpty(stdError))

@@ -42,10 +42,7 @@ namespace BMDS20
             BorderStyle = System.Windows.Forms.BorderStyle.None;
 
             Font = new Font("Microsoft Sans Serif", 9f, FontStyle.Regular, GraphicsUnit.Point, (((byte)(0))));
-            Margin.Bottom.Equals(0);
-            Margin.Top.Equals(2);
-            Margin.Left.Equals(1);
-            Margin.Right.Equals(2);
+            Margin = new Padding(1, 2, 2, 0);
         }
 
         protected override void OnValidating(CancelEventArgs e)

@@ -37,10 +37,7 @@ namespace BMDS20
             this.DropDownStyle = ComboBoxStyle.DropDownList;
             FlatStyle = FlatStyle.Flat;
             Font = new Font("Microsoft Sans Serif", 9f, FontStyle.Regular, GraphicsUnit.Point, (((byte)(0))));
-            Margin.Bottom.Equals(2);
-            Margin.Top.Equals(0);
-            Margin.Left.Equals(1);
-            Margin.Right.Equals(1);
+            Margin = new Padding(1, 0, 1, 2);
             Dock = DockStyle.Fill;
         }
 
@@ -188,29 +185,28 @@ namespace BMDS20
                 {
                     if (Frm.tenBerge.optionVars[this.Name].Location.Equals("Columns"))
                     {
-                        // Every earlier field must have a selection; a null SelectedItem here
-                        // throws rather than counting as a mismatch.
-                        if (((TBcboBox)Frm.aColCtrl[sCols[i]]).SelectedItem.ToString() == sSel)
+                        // An earlier field with no selection counts as a mismatch.
+                        if (Convert.ToString(((TBcboBox)Frm.aColCtrl[sCols[i]]).SelectedItem) == sSel)
                         { e.Cancel = true; break; }
                     }
                     else if (Frm.tenBerge.optionVars[this.Name].Location.Equals("Products"))
                     {
-                        if (((TBcboBox)Frm.aProductCtrl[sProd[i]]).SelectedItem.ToString() == sSel)
+                        if (Convert.ToString(((TBcboBox)Frm.aProductCtrl[sProd[i]]).SelectedItem) == sSel)
                         { e.Cancel = true; break; }
                     }
                     else if (Frm.tenBerge.optionVars[this.Name].Location.Equals("CalcDoses"))
                     {
-                        if (((TBcboBox)Frm.aCalcDoseCtrl[sDoses[i]]).SelectedItem.ToString() == sSel)
+                        if (Convert.ToString(((TBcboBox)Frm.aCalcDoseCtrl[sDoses[i]]).SelectedItem) == sSel)
                         { e.Cancel = true; break; }
                     }
                     else if (Frm.tenBerge.optionVars[this.Name].Location.Equals("CalcResponses"))
                     {
-                        if (((TBcboBox)Frm.aCalcRespCtrl[sResps[i]]).SelectedItem.ToString() == sSel)
+                        if (Convert.ToString(((TBcboBox)Frm.aCalcRespCtrl[sResps[i]]).SelectedItem) == sSel)
                         { e.Cancel = true; break; }
                     }
                     else if (Frm.tenBerge.optionVars[this.Name].Location.Equals("PRatios"))
                     {
-                        if (((TBcboBox)Frm.aMiscCtrl[sPMs[i]]).SelectedItem.ToString() == sSel)
+                        if (Convert.ToString(((TBcboBox)Frm.aMiscCtrl[sPMs[i]]).SelectedItem) == sSel)
                         { e.Cancel = true; break; }
                     }
 

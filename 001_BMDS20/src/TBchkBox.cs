@@ -32,10 +32,7 @@ namespace BMDS20
         {
             this.AutoSize = true;
             Font = new Font("Microsoft Sans Serif", 9f, FontStyle.Regular, GraphicsUnit.Point, (((byte)(0))));
-            Margin.Bottom.Equals(1);
-            Margin.Top.Equals(1);
-            Margin.Left.Equals(15);
-            Margin.Right.Equals(1);
+            Margin = new Padding(15, 1, 1, 1);
             Dock = DockStyle.Fill;
         }
 

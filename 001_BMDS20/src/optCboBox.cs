@@ -55,10 +55,7 @@ namespace BMDS20
             this.DropDownStyle = ComboBoxStyle.DropDownList;
             this.FlatStyle = FlatStyle.System;
             this.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.Margin.Bottom.Equals(2);
-            this.Margin.Top.Equals(0);
-            this.Margin.Left.Equals(1);
-            this.Margin.Right.Equals(1);
+            this.Margin = new Padding(1, 0, 1, 2);
             this.Dock = DockStyle.Fill;
         }
 

@@ -49,10 +49,7 @@ namespace BMDS20
         {
             this.AutoSize = true;
             this.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.Margin.Bottom.Equals(1);
-            this.Margin.Top.Equals(1);
-            this.Margin.Left.Equals(10);
-            this.Margin.Right.Equals(1);
+            this.Margin = new Padding(10, 1, 1, 1);
             this.Dock = DockStyle.Fill;
         }
 

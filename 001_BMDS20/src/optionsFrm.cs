@@ -270,7 +270,8 @@ namespace BMDS20
                 // The option file is saved to FileOpt only when dataMap is empty, because of the
                 // short-circuit. It then becomes the setting file, so the d-file is built from
                 // what was just saved.
-                if (moModel.dataMap.Count > 0 || saveAllDGV2Xml(moModel.FileOpt))
+                // The save touches the screen, so it runs on the window's thread.
+                if (moModel.dataMap.Count > 0 || (bool)Invoke(new Func<bool>(() => saveAllDGV2Xml(moModel.FileOpt))))
                 {
                     if (moModel.dataMap.Count == 0)
                         moModel.SettingFile = moModel.FileOpt;
@@ -278,7 +279,7 @@ namespace BMDS20
                     errSWLog.clearFields();
                     if (moModel.DoDFile())
                     {
-                        ErrorLogStringWriter bmdsSWLog = null;
+                        ErrorLogStringWriter bmdsSWLog = errSWLog;
                         if (CMiscellaneous.executeModel(moModel, ref bmdsSWLog))  //! assume output is in Text form.
                         {
                             // A failed plot still counts as success when the out file exists, so
@@ -295,7 +296,7 @@ namespace BMDS20
                                 }
                                 else
                                 {
-                                    MessageBox.Show(String.Format("BMDS cound not find {0}", moModel.OutFile), "");
+                                    Invoke((MethodInvoker)delegate { MessageBox.Show(String.Format("BMDS cound not find {0}", moModel.OutFile), ""); });
                                 }
                             }
                             else
@@ -304,10 +305,10 @@ namespace BMDS20
                         }
                         else
                         {
-                            // A failed model run is reported as a cancellation. The completion
-                            // handler then takes its cancelled branch, which shows no message and
-                            // opens no output window.
-                            e.Cancel = true;
+                            // A failed model run goes to the error log, which the completion
+                            // handler shows.
+                            if (String.IsNullOrEmpty(errSWLog.StrWriter.ToString()))
+                                errSWLog.WriteString(string.Format("{0} wrote no output {1}.", moModel.ModelExecutable, moModel.OutFile));
                         }
                     }
                 }
@@ -757,10 +758,7 @@ namespace BMDS20
                 {
 
                     Label label1 = new Label();
-                    label1.Margin.Top.Equals(3);
-                    label1.Margin.Left.Equals(1);
-                    label1.Margin.Right.Equals(1);
-                    label1.Margin.Bottom.Equals(1);
+                    label1.Margin = new Padding(1, 3, 1, 1);
                     label1.ForeColor = System.Drawing.Color.Black;
                     label1.Dock = System.Windows.Forms.DockStyle.Fill;
                     label1.TextAlign = ContentAlignment.MiddleRight;
@@ -815,10 +813,7 @@ namespace BMDS20
                 {
 
                     Label label1 = new Label();
-                    label1.Margin.Top.Equals(3);
-                    label1.Margin.Left.Equals(1);
-                    label1.Margin.Right.Equals(1);
-                    label1.Margin.Bottom.Equals(1);
+                    label1.Margin = new Padding(1, 3, 1, 1);
                     label1.ForeColor = System.Drawing.Color.Black;
                     label1.Dock = System.Windows.Forms.DockStyle.Fill;
                     label1.TextAlign = ContentAlignment.MiddleRight;
@@ -934,7 +929,7 @@ namespace BMDS20
                 {
 
                     Label label1 = new Label();
-                    label1.Margin.All.Equals(1);
+                    label1.Margin = new Padding(1);
                     label1.ForeColor = System.Drawing.Color.Black;
                     label1.Dock = System.Windows.Forms.DockStyle.Fill;
                     label1.TextAlign = ContentAlignment.MiddleRight;
@@ -1042,7 +1037,7 @@ namespace BMDS20
                     else
                     {
                         Label label1 = new Label();
-                        label1.Margin.All.Equals(1);
+                        label1.Margin = new Padding(1);
                         label1.ForeColor = System.Drawing.Color.Black;
                         label1.Dock = System.Windows.Forms.DockStyle.Fill;
                         label1.TextAlign = ContentAlignment.MiddleRight;
@@ -1349,12 +1344,12 @@ namespace BMDS20
                 {
                     if (result == DialogResult.Yes)
                     {
+                        // Stays cancelled unless the save below succeeds.
+                        LastAct = eLastAct.cancelled;
                         if (bNewFile)
                         {
                             //Get a filename via a SaveFileDialog.
                             SaveFileDialog sfdXml = saveFilePrompt();
-                            // Declining the file dialog marks the action cancelled, but e.Cancel
-                            // is still set false below, so the form closes without saving.
                             if (sfdXml.ShowDialog() == DialogResult.OK)
                             {
                                 if (saveAllDGV2Xml(sfdXml.FileName))
@@ -1375,12 +1370,12 @@ namespace BMDS20
                     }
                     else
                         LastAct = eLastAct.none;
-                    // The form closes after Yes or No even if the save above was refused by
-                    // validation.
-                    e.Cancel = false;
+                    // After Yes, a declined file dialog or a save refused by validation keeps the
+                    // form open with its changes.
+                    e.Cancel = (LastAct == eLastAct.cancelled);
+                    if (e.Cancel)
+                        return;
                     bDataChanged = false;
-                    // Balances the increment made in InitVariables.
-                    mainForm.miMdiKidCount--;
                     if (!bNewFile)
                     {
                         mMainTStripStatusLabel.ForeColor = Color.Black;
@@ -1388,6 +1383,9 @@ namespace BMDS20
                     }
                 }
             }
+            // Balances the increment made in InitVariables.
+            if (!e.Cancel)
+                mainForm.miMdiKidCount--;
             // Any successful save during this form's life sets LastAct to saved, including an
             // earlier Save button click. The column choices are then stored on close.
             if (!e.Cancel && eLastAct.saved == LastAct)
@@ -1457,10 +1455,10 @@ namespace BMDS20
             }
             else
             {
-                // For an existing file, Save writes to the option file the form was opened with,
-                // not to SettingFile. bDataChanged stays true when the save is refused by
-                // validation.
-                bDataChanged = !saveAllDGV2Xml(runParms.OptionFile);
+                // For an existing file, Save writes to SettingFile: the option file the form was
+                // opened with, or the one chosen by the last Save As. bDataChanged stays true when
+                // the save is refused by validation.
+                bDataChanged = !saveAllDGV2Xml(SettingFile);
             }
         }
 
@@ -2554,11 +2552,10 @@ namespace BMDS20
                 outFileTBox.Text = cTemp.ToString();
             }
             moModel.OutFile = cTemp.ToString();
-            // The d, plt and emf names are made by replacing ".out". Every occurrence in the path
-            // is replaced, not only the extension.
-            moModel.DFilePath = cTemp.ToString().Replace(".out", ".(d)");
-            moModel.PltFile = cTemp.ToString().Replace(".out", ".plt");
-            moModel.GraphFile = cTemp.ToString().Replace(".out", ".emf");
+            // The d, plt and emf names replace the out file's extension, in whatever case.
+            moModel.DFilePath = Path.ChangeExtension(cTemp.ToString(), ".(d)");
+            moModel.PltFile = Path.ChangeExtension(cTemp.ToString(), ".plt");
+            moModel.GraphFile = Path.ChangeExtension(cTemp.ToString(), ".emf");
         }
 
         #region WinForms Boilerplate

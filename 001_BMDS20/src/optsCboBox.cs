@@ -29,10 +29,7 @@ namespace BMDS20
             DropDownStyle = ComboBoxStyle.DropDownList;
             this.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, 
                                               System.Drawing.GraphicsUnit.Point, 0);
-            this.Margin.Bottom.Equals(2);
-            this.Margin.Top.Equals(0);
-            this.Margin.Left.Equals(1);
-            this.Margin.Right.Equals(1);
+            this.Margin = new Padding(1, 0, 1, 2);
             this.Dock = DockStyle.Fill;
         }
 

@@ -34,10 +34,7 @@ namespace BMDS20
         {
             this.Dock = DockStyle.Fill;
             this.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, 0);
-            this.Margin.Bottom.Equals(0);
-            this.Margin.Top.Equals(2);
-            this.Margin.Left.Equals(1);
-            this.Margin.Right.Equals(2);
+            this.Margin = new Padding(1, 2, 2, 0);
         }
 
         /// <summary>
@@ -589,7 +586,7 @@ namespace BMDS20
         /// </summary>
         protected override void OnValidated(EventArgs e)
         {
-            if ((!Frm.moModel.ModelName.Contains("Polynomial")) || (!Frm.moModel.ModelName.Contains("Multistage")))
+            if ((!Frm.moModel.ModelName.Contains("Polynomial")) && (!Frm.moModel.ModelName.Contains("Multistage")))
                 Frm.errorProvider1.SetError(this, "");
             Frm.moModel.optionVars[this.Name].Value = this.Text;
             base.OnValidated(e);

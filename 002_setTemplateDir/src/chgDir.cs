@@ -24,9 +24,8 @@ namespace setTemplateDir
             if (!String.IsNullOrEmpty(sBMDSHome) && Directory.Exists(sBMDSHome + "Data\\SessionFiles")) {
                 String[] arrFiles = Directory.GetFiles(sBMDSHome + "Data\\SessionFiles");
                 foreach (String sFile in arrFiles) {
-                    // The ".ssn" test is case sensitive while ".tum" is not, so "X.SSN" is
-                    // skipped.
-                    if (sFile.EndsWith(".ssn") || sFile.ToLower().EndsWith(".tum")) {
+                    // Both tests ignore case, so "X.SSN" is updated too.
+                    if (sFile.ToLower().EndsWith(".ssn") || sFile.ToLower().EndsWith(".tum")) {
                         // Once any file is found already pointing at the install folder, the
                         // remaining files are assumed done and the loop ends.
                         if (!bSame) {
@@ -75,7 +74,10 @@ namespace setTemplateDir
                                 // unless it already contains the install folder; the comparison
                                 // ignores case.
                                 if (!sbValue.ToString().Contains(sBMDSHome.ToLower()))
+                                {
                                     cNode.SetAttribute("OutFile", sBMDSHome + "Data\\multi_test.out");
+                                    iNumChanged++;
+                                }
                             }
                         nodeIterator = nav.Select("/BMDSTumorSession/BMDSTumorModel");
                     }

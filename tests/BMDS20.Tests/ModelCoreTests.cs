@@ -58,7 +58,7 @@ namespace BMDS20.Tests
         }
 
         [Fact]
-        public void BlankCellInMappedColumnIsReported()
+        public void BlankCellOrRepeatedHeaderInMappedColumnsIsReported()
         {
             string sDax = writeDax("blanktest.dax",
                 "<Datarows><Dose>0</Dose><Response>3</Response></Datarows>" +
@@ -66,6 +66,28 @@ namespace BMDS20.Tests
             CBMDSModel oModel = CMiscellaneous.createModel("Power", sDax, "");
             Assert.True(oModel.InitVariables(new ErrorLogStringWriter()));
             Assert.Contains("missing values", oModel.validateDMap().ToString());
+            // a header repeated three times
+            sDax = writeDax("repeattest.dax",
+                "<Datarows><Dose>0</Dose><Dose>0</Dose><Dose>0</Dose><Response>3</Response></Datarows>" +
+                "<Datarows><Dose>10</Dose><Dose>10</Dose><Dose>10</Dose><Response>4.5</Response></Datarows>");
+            oModel = CMiscellaneous.createModel("Power", sDax, "");
+            Assert.True(oModel.InitVariables(new ErrorLogStringWriter()));
+            Assert.Contains("duplicate column name [Dose]", oModel.validateDMap().ToString());
+        }
+
+        [Fact]
+        public void OutputFolderEndingInBackslashNamesOutAfterDFile()
+        {
+            UpdateTests.setSetting("sOutputPath", CMiscellaneous.getBMDS_HOME() + "Data\\");
+            try
+            {
+                CBMDSModel oModel = CMiscellaneous.createModel("Power", writeDax("outpath.dax", "<Datarows><Dose>0</Dose><Response>3</Response></Datarows>"), "");
+                Assert.Matches(@"net48\\Data\\pow_outpath_\w+\.out$", oModel.OutFile);
+            }
+            finally
+            {
+                UpdateTests.setSetting("sOutputPath", CMiscellaneous.getBMDS_HOME() + "Data");
+            }
         }
 
         [Fact]

@@ -58,7 +58,7 @@ namespace BMDS20.Tests
                     return;
                 tmr.Stop();
                 foreach (ComboBox cbo in allControls(fDlg).OfType<ComboBox>())
-                    if (cbo.Text.Contains("Untitled"))
+                    if (cbo.DropDownStyle == ComboBoxStyle.DropDown)
                         cbo.Text = sFile;
                 fDlg.AcceptButton.PerformClick();
             };
@@ -113,6 +113,25 @@ namespace BMDS20.Tests
                 Assert.False(((CheckBox)oForm.aOtherCtrl["CVAR"]).Checked);
                 Assert.True(oForm.aOtherCtrl["BMR"].Enabled);
             }
+        }
+
+        [Fact]
+        public void SaveAfterSaveAsWritesTheNewFile()
+        {
+            string sOpt = writeOpt("saveaspower.opt");
+            string sNew = CMiscellaneous.getBMDS_HOME() + "Data\\saveasnew.opt";
+            File.Delete(sNew);
+            using (mainForm mForm = new mainForm())
+            {
+                optionFrm oForm = openOptionFrm(mForm, eToDo.edit, "Power", "optsaveas.dax", sOpt);
+                answerFileDialog(sNew.Replace('\\', '/'));
+                ((Button)find(oForm, "saveAsButton")).PerformClick();
+                oForm.aOtherCtrl["BMR"].Text = "3.5";
+                ((Button)find(oForm, "saveButton")).PerformClick();
+                Assert.False(oForm.bDataChanged);
+            }
+            Assert.Contains(">3.5</BMR>", File.ReadAllText(sNew));
+            Assert.Contains(">2.5</BMR>", File.ReadAllText(sOpt));
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
@@ -50,20 +51,24 @@ namespace BMDS20.Tests
         }
 
         /// <summary>
-        /// Runs act while a timer answers the first modal box that opens; returns its caption.
+        /// Runs act while a timer answers the modal boxes that open, in turn; returns the first
+        /// one's caption.
         /// </summary>
-        private static string answerDialog(Action act, DialogResult eAnswer)
+        internal static string answerDialog(Action act, params DialogResult[] aAnswers)
         {
             string sCaption = null;
+            List<Form> lAnswered = new List<Form>();
             System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer();
             tmr.Interval = 300;
             tmr.Tick += delegate
             {
                 foreach (Form oForm in Application.OpenForms.Cast<Form>().ToArray())
-                    if (oForm.Modal && sCaption == null)
+                    if (oForm.Modal && !lAnswered.Contains(oForm) && lAnswered.Count < aAnswers.Length)
                     {
-                        sCaption = oForm.Text;
-                        oForm.DialogResult = eAnswer;
+                        if (sCaption == null)
+                            sCaption = oForm.Text;
+                        oForm.DialogResult = aAnswers[lAnswered.Count];
+                        lAnswered.Add(oForm);
                     }
             };
             tmr.Start();
@@ -142,7 +147,7 @@ namespace BMDS20.Tests
                 while (pumpContext.qWork.TryDequeue(out aWork))
                     aWork();
             }
-            return oMain.MdiChildren.OfType<graphOutForm>().Single();
+            return oMain.MdiChildren.OfType<graphOutForm>().SingleOrDefault();
         }
 
         [Fact]
@@ -161,6 +166,24 @@ namespace BMDS20.Tests
             Assert.Contains(aRows, r => r[0] == "Parameters");
             Assert.DoesNotContain(aRows, r => r[0] == "Confidence level");
             Assert.NotNull(graphFrm.pictureBox1.Image);
+        }
+
+        /// <summary>
+        /// The output window's parse of lines holding several "name = value" pairs: six pairs, and
+        /// a value of several words.
+        /// </summary>
+        [Fact]
+        public void OutLinesWithManyPairsAreParsed()
+        {
+            openOptions("optspairs");
+            File.WriteAllText(optsFrm.moModel.OutFile.Replace('\\', '/'),
+                " W1 = 1   W2 = 2   W3 = 3   W4 = 4   W5 = 5   W6 = 6\n" +
+                " Specified effect = 1.5   BMD = 12.5  mg  per kg   W7 = 7\n" +
+                " BMDL = 10.1\n");
+            CoutParser oParser = new CoutParser(optsFrm.moModel);
+            Assert.Null(answerDialog(delegate { Assert.True(oParser.getOutData2Array()); }, DialogResult.OK));
+            Assert.Equal("1.5", oParser.adOutVar["BMR"].Value);
+            Assert.Equal("10.1", oParser.adOutVar["BMDL"].Value);
         }
 
         [Fact]
@@ -199,6 +222,22 @@ namespace BMDS20.Tests
             typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(optsFrm.outFileTBox, new object[] { EventArgs.Empty });
             Assert.Equal(CMiscellaneous.getBMDS_HOME() + "Data\\optsnamed.out", optsFrm.moModel.OutFile);
             Assert.Equal(CMiscellaneous.getBMDS_HOME() + "Data\\optsnamed.(d)", optsFrm.moModel.DFilePath);
+            optsFrm.outFileTBox.Text = CMiscellaneous.getBMDS_HOME() + "Data\\optsnamed.OUT";
+            typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(optsFrm.outFileTBox, new object[] { EventArgs.Empty });
+            Assert.Equal(CMiscellaneous.getBMDS_HOME() + "Data\\optsnamed.(d)", optsFrm.moModel.DFilePath);
+        }
+
+        /// <summary>
+        /// The model program writes its output under the name with underscores for spaces, so a
+        /// name with a space gets none.
+        /// </summary>
+        [Fact]
+        public void FailedModelRunIsReported()
+        {
+            openOptions("optsfail");
+            optsFrm.outFileTBox.Text = CMiscellaneous.getBMDS_HOME() + "Data\\opts fail.out";
+            typeof(Control).GetMethod("OnLeave", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(optsFrm.outFileTBox, new object[] { EventArgs.Empty });
+            Assert.Equal("Process Aborted", answerDialog(delegate { Assert.Null(runToOutput()); }, DialogResult.OK));
         }
 
         [Fact]
@@ -207,6 +246,10 @@ namespace BMDS20.Tests
             openOptions("optsclose");
             optsFrm.aOtherCtrl["BMR"].Text = "2";
             Assert.Equal("Option Changed", answerDialog(optsFrm.Close, DialogResult.Cancel));
+            Assert.False(optsFrm.IsDisposed);
+            Assert.True(optsFrm.bDataChanged);
+            // Yes, then no file chosen
+            Assert.Equal("Option Changed", answerDialog(optsFrm.Close, DialogResult.Yes, DialogResult.Cancel));
             Assert.False(optsFrm.IsDisposed);
             Assert.True(optsFrm.bDataChanged);
         }

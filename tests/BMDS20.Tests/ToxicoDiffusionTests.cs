@@ -11,9 +11,9 @@ namespace BMDS20.Tests
         /// <summary>
         /// ToxicoDiffusion on the example dataset, prepared as optionFrm prepares a run.
         /// </summary>
-        private static CBMDSModel newModel()
+        private static CBMDSModel newModel(string sDax = null)
         {
-            string sDax = CMiscellaneous.getBMDS_HOME() + "Data\\rptd_measures.dax";
+            sDax = sDax ?? CMiscellaneous.getBMDS_HOME() + "Data\\rptd_measures.dax";
             CBMDSModel oModel = CMiscellaneous.createModel("ToxicoDiffusion", sDax, "");
             oModel.doUseData(sDax);
             Assert.True(oModel.InitVariables(null));
@@ -37,6 +37,20 @@ namespace BMDS20.Tests
                 oModel.GetType().GetMethod("showFiles").Invoke(oModel, new object[] { oMain });
                 Assert.Equal(2, oMain.MdiChildren.Length);
             }
+        }
+
+        /// <summary>
+        /// R stops on a dataset with a single dose (no dose effect to draw).
+        /// </summary>
+        [Fact]
+        public void FailingRIsReported()
+        {
+            string sRows = "";
+            for (int i = 0; i < 4; i++)
+                sRows += string.Format("<Datarows><Animal>{0}</Animal><Dose>0</Dose><Time>{1}</Time><Response>{2}</Response></Datarows>", i / 2 + 1, i % 2 * 7, 9 + i);
+            RScripting executor = new RScripting(newModel(ModelCoreTests.writeDax("tdonedose.dax", sRows)));
+            Assert.False(executor.executeScript());
+            Assert.Contains("exit code", executor.StdError);
         }
 
         [Fact]
