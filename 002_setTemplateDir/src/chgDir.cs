@@ -90,7 +90,7 @@ namespace setTemplateDir
                     for (int i = 0; i < nodeIterator.Count; i++)
                     {
                         nodeIterator.MoveNext();
-                        nodeModel = (System.Xml.XPath.XPathNavigator)nodeIterator.Current;
+                        nodeModel = nodeIterator.Current;
                         nodeModelAttribIterator = nodeModel.SelectDescendants(System.Xml.XPath.XPathNodeType.Element, false);
                         while (nodeModelAttribIterator.MoveNext())
                         {
@@ -154,7 +154,7 @@ namespace setTemplateDir
                         XmlTextWriter wr = new XmlTextWriter(sFile, null);
                         wr.Formatting = System.Xml.Formatting.Indented;
                         wr.Indentation = 1;
-                        wr.IndentChar = (char)9;
+                        wr.IndentChar = '\t';
                         doc.Save(wr);
                         wr.Close();
                     }
