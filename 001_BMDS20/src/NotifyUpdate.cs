@@ -54,7 +54,6 @@ namespace BMDS20
         public bool getNewVersion(bool msgbox)
         {
             TimeSpan longestSinceCheck;
-            TimeSpan usSinceCheck = timeSinceCheck();
 
             bool runUpdateCheck = false;
             bool newVerAvailable = false;

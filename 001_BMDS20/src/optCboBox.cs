@@ -120,10 +120,10 @@ namespace BMDS20
                         List<string> aCols = new List<string>();
 
                         //Which ones have data?
-                        string[] aModels = { "DOSE", "NSUB", "MEAN", "SDEV", "RESP" };
+                        string[] aColNames = { "DOSE", "NSUB", "MEAN", "SDEV", "RESP" };
                         // A column counts as filled when its model value is non-empty, so checks
                         // read the model, not the combo text.
-                        foreach (string s in aModels)
+                        foreach (string s in aColNames)
                         {
                             if (!String.IsNullOrEmpty(Frm.moModel.optionVars[s].Value))
                                 aCols.Add(s);

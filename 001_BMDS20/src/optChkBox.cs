@@ -32,7 +32,7 @@ namespace BMDS20
             this.Name = sName;
             // Any value containing "1" is checked, so "1", "10" or "01" all give true and anything
             // else false.
-            Checked = bool.Parse((sValue.Contains("1") ? "True" : "False"));
+            Checked = sValue.Contains("1");
             this.AccessibleName = sAccessName;
             this.AccessibleDescription = sAccessDesc;
             this.Tag = sTag;

@@ -337,7 +337,7 @@ namespace BMDS20
             tspb.Style = ProgressBarStyle.Marquee;
             tspb.Enabled = tspb.Visible = true;
             mainForm.miMdiKidCount++;
-            bool p = false;
+            bool bOK = false;
             toolStripStatusLabel1.Text = "";
             switch (runParms.doWhat)
             {
@@ -353,7 +353,7 @@ namespace BMDS20
                     break;
             }
 
-            int i, nsize;
+            int i, nRow;
             StringBuilder sbCol = new StringBuilder();
             StringBuilder sb = new StringBuilder();
 
@@ -376,8 +376,8 @@ namespace BMDS20
                 return false;
             }
             moModel.GroupName = runParms.ModelGroup;
-            p = moModel.InitVariables(null);
-            if (!p) return p;
+            bOK = moModel.InitVariables(null);
+            if (!bOK) return bOK;
             if (moModel.ModelName.Contains("ToxicoDiffusion"))  //June 1, 2011
             {
                 lblUserNotes.Text = "Study Name";
@@ -417,7 +417,7 @@ namespace BMDS20
                 adv2TableLayoutPanel.TabIndex = 0;
                 parameterGroupBox.Controls.Add(adv2TableLayoutPanel);
             }
-            if (p)
+            if (bOK)
             {
                 toolStripStatusLabel1.Text = moModel.ToString(); //T.D.
 
@@ -441,7 +441,7 @@ namespace BMDS20
                 optTxtBox tmpOptTxtBox = null;
                 string[] aSpecialCase = new string[5];  // Now that foreach routine is exhausted, prune here.
 
-                for (i = 0; i < 5; i++)
+                for (i = 0; i < aSpecialCase.Length; i++)
                 { aSpecialCase[i] = ""; }
                 if (moModel.ModelName.Contains("ToxicoDiffusion"))
                 {
@@ -530,7 +530,7 @@ namespace BMDS20
                                             if (skey == "BMRT" && optSelections2[j] == "Extra" && (moModel.GroupName == "Continuous" && moModel.ModelName != "Hill"))
                                                 continue;
                                             else
-                                                tmpOptCbo.Items.Add((object)optSelections2[j]);
+                                                tmpOptCbo.Items.Add(optSelections2[j]);
                                         }
                                         tmpOptCbo.Text = moModel.optionVars[skey].Value;
                                         if (System.Array.IndexOf(aSpecialCase, skey) > -1)
@@ -614,7 +614,7 @@ namespace BMDS20
                                         moModel.optionVars[skey].State, this);
                                     for (int j = 0; j < optSelections2.GetLength(0); j++)
                                     {
-                                        tmpOptCbo.Items.Add((object)optSelections2[j]);
+                                        tmpOptCbo.Items.Add(optSelections2[j]);
                                     }
                                     tmpOptCbo.Text = moModel.optionVars[skey].Value;
                                     aAdv1Ctrl.Add(moModel.optionVars[skey].Name, tmpOptCbo);
@@ -636,7 +636,7 @@ namespace BMDS20
                                     moModel.optionVars[skey].State, this);
                                 for (int j = 0; j < optSelections.GetLength(0); j++)
                                 {
-                                    tmpOptCbo.Items.Add((object)optSelections[j]);
+                                    tmpOptCbo.Items.Add(optSelections[j]);
                                 }
                                 tmpOptCbo.Text = moModel.optionVars[skey].Selected;
                                 aAdv2CboCtrl.Add(moModel.optionVars[skey].Name, tmpOptCbo);
@@ -781,7 +781,7 @@ namespace BMDS20
                             case "2":
                                 if (skey.Contains("LALP"))
                                 {
-                                    for (nsize = 0; nsize < tab1TLPGrid.RowCount; nsize++)
+                                    for (nRow = 0; nRow < tab1TLPGrid.RowCount; nRow++)
                                         tab1TLPGrid.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
 
                                     tab1TLPGrid.Size = new Size(tab1Panel.Size.Width, tab1TLPGrid.RowCount * 26 + (tab1TLPGrid.RowCount + 1));
@@ -793,7 +793,7 @@ namespace BMDS20
                             case "3":
                                 if (skey.Contains("LALP"))
                                 {
-                                    for (nsize = 0; nsize < tab2TLPGrid.RowCount; nsize++)
+                                    for (nRow = 0; nRow < tab2TLPGrid.RowCount; nRow++)
                                         tab2TLPGrid.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
 
                                     tab2TLPGrid.Size = new Size(tab1Panel.Size.Width, tab2TLPGrid.RowCount * 26 + (tab2TLPGrid.RowCount + 1));
@@ -803,7 +803,7 @@ namespace BMDS20
                                 tab2TLPGrid.Controls.Add(aAdv2Ctrl[skey], 2, i);
                                 break;
                             case "4":
-                                for (nsize = 0; nsize < tab3TLPGrid.RowCount; nsize++)
+                                for (nRow = 0; nRow < tab3TLPGrid.RowCount; nRow++)
                                     tab3TLPGrid.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
 
                                 tab3TLPGrid.Size = new Size(tab1Panel.Size.Width, tab3TLPGrid.RowCount * 26 + (tab3TLPGrid.RowCount + 1));
@@ -812,7 +812,7 @@ namespace BMDS20
                                 tab3TLPGrid.Controls.Add(aAdv2Ctrl[skey], 2, i);
                                 break;
                             case "5":
-                                for (nsize = 0; nsize < tab4TLPGrid.RowCount; nsize++)
+                                for (nRow = 0; nRow < tab4TLPGrid.RowCount; nRow++)
                                     tab4TLPGrid.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 26F));
 
                                 tab4TLPGrid.Size = new Size(tab1Panel.Size.Width, tab4TLPGrid.RowCount * 26 + (tab4TLPGrid.RowCount + 1));
@@ -1015,7 +1015,7 @@ namespace BMDS20
                 if (runParms.doWhat == eToDo.run)
                 {
                     runBtn.Enabled = true;
-                    lblOutFile.Enabled = true; ;
+                    lblOutFile.Enabled = true;
                     dataFileShowBtn.Enabled = false;
                     outFileTBox.Text = moModel.OutFile;
                     outFileTBox.Enabled = true;
@@ -1182,7 +1182,7 @@ namespace BMDS20
                 defaultButton.Enabled = !bReadOnly;
             }
 
-            return p;
+            return bOK;
         }
         private void optionForm_Closing(object sender, CancelEventArgs e)
         {
@@ -1301,26 +1301,26 @@ namespace BMDS20
         /// <param name="e"></param>
         private void getOptimizeButton_Click(object sender, EventArgs e)
         {
-            FieldInfo[] p;
+            FieldInfo[] aFields;
             Type t = typeof(optionFrm);
-            p = t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic);
+            aFields = t.GetFields(BindingFlags.Instance | BindingFlags.NonPublic);
 
             using (StreamWriter sw = new StreamWriter("optFields.lst"))
             {
-                for (int i = 0; i < p.Length; i++)
+                for (int i = 0; i < aFields.Length; i++)
                 {
-                    sw.WriteLine("Name          : {0}", p[i].Name);
-                    sw.WriteLine("Declaring Type: {0}", p[i].DeclaringType);
-                    sw.WriteLine("IsPublic      : {0}", p[i].IsPublic);
-                    sw.WriteLine("MemberType    : {0}", p[i].MemberType);
-                    sw.WriteLine("FieldType     : {0}", p[i].FieldType);
-                    if (p[i].FieldType.ToString().Contains("ComboBox"))
+                    sw.WriteLine("Name          : {0}", aFields[i].Name);
+                    sw.WriteLine("Declaring Type: {0}", aFields[i].DeclaringType);
+                    sw.WriteLine("IsPublic      : {0}", aFields[i].IsPublic);
+                    sw.WriteLine("MemberType    : {0}", aFields[i].MemberType);
+                    sw.WriteLine("FieldType     : {0}", aFields[i].FieldType);
+                    if (aFields[i].FieldType.ToString().Contains("ComboBox"))
                     {
                         sw.WriteLine("Value         : {0}\n",
-                            (p[i].GetValue(p[i].Name) == null) ? "null" : p[i].GetValue(p[i].Name));
+                            (aFields[i].GetValue(aFields[i].Name) == null) ? "null" : aFields[i].GetValue(aFields[i].Name));
                     }
                     else
-                        sw.WriteLine("IsFamily      : {0}\n", p[i].IsFamily);
+                        sw.WriteLine("IsFamily      : {0}\n", aFields[i].IsFamily);
                 }
             }
         }
@@ -1433,20 +1433,18 @@ namespace BMDS20
         {
             if (aDefaultValues.Count == 0)
             {
-                string[,] aDefaults = CMiscellaneous.popStrArrayFromDefaults(moModel.ModelName, "Standard");
-                string[,] aDefaults2 = CMiscellaneous.popStrArrayFromDefaults(moModel.ModelName, "Advanced");
+                string[,] aStdDefaults = CMiscellaneous.popStrArrayFromDefaults(moModel.ModelName, "Standard");
+                string[,] aAdvDefaults = CMiscellaneous.popStrArrayFromDefaults(moModel.ModelName, "Advanced");
 
-                for (int i = 0; i < aDefaults.GetLength(0); i++)
+                for (int i = 0; i < aStdDefaults.GetLength(0); i++)
                 {
-                    CDatInfo stmp = new CDatInfo(aDefaults[i, 3], aDefaults[i, 2], aDefaults[i, 4]);
-                    aDefaultValues.Add(aDefaults[i, 0], stmp);
+                    aDefaultValues.Add(aStdDefaults[i, 0], new CDatInfo(aStdDefaults[i, 3], aStdDefaults[i, 2], aStdDefaults[i, 4]));
                 }
-                if (aDefaults2.GetLength(0) > 0 && aDefaults2[0, 0] != null)
+                if (aAdvDefaults.GetLength(0) > 0 && aAdvDefaults[0, 0] != null)
                 {
-                    for (int i = 0; i < aDefaults2.GetLength(0); i++)
+                    for (int i = 0; i < aAdvDefaults.GetLength(0); i++)
                     {
-                        CDatInfo stmp = new CDatInfo(aDefaults2[i, 3], aDefaults2[i, 2], aDefaults2[i, 4]);
-                        aDefaultValues.Add(aDefaults2[i, 0], stmp);
+                        aDefaultValues.Add(aAdvDefaults[i, 0], new CDatInfo(aAdvDefaults[i, 3], aAdvDefaults[i, 2], aAdvDefaults[i, 4]));
                     }
                 }
             }
@@ -1530,7 +1528,7 @@ namespace BMDS20
             int nEith = 0, nEithGrp = 0;
             int nAdv2 = 0;
             int nInit = 0, nSpec = 0;
-            string tkey = "";
+            string sLocation = "";
             string state = "";
             StringBuilder sbMsg = new StringBuilder("");
             StringBuilder sbVar = new StringBuilder("");
@@ -1540,8 +1538,8 @@ namespace BMDS20
 
             foreach (string skey in moModel.optionVars.Keys)
             {
-                tkey = moModel.optionVars[skey].Location;
-                switch (tkey)
+                sLocation = moModel.optionVars[skey].Location;
+                switch (sLocation)
                 {
                     case "Col":  // By the time control sets, Required fields are captured rather than Value=="" check                  
                         if ((moModel.optionVars[skey].Selected.Contains("Required")) && (string.IsNullOrEmpty(moModel.optionVars[skey].Value)))
@@ -1587,13 +1585,13 @@ namespace BMDS20
             }
             if ((sbMsg.Length > 0) || (nEith > 1) || (nEith > 0 && nEithGrp > 0))
             {
-                StringBuilder lsb = new StringBuilder("");
-                StringBuilder rsb = new StringBuilder("");
+                StringBuilder sbEith = new StringBuilder("");
+                StringBuilder sbEithGrp = new StringBuilder("");
 
                 if (nEith > 1)
                 {
-                    for (int i = 0; i < aEith.Length; i++) { lsb.Append(aEith[i] + "\n"); }
-                    state = string.Format("{0} of the following should have value:\n\n{1}", (nEith > 1) ? "Only one" : "One", lsb.ToString());
+                    for (int i = 0; i < aEith.Length; i++) { sbEith.Append(aEith[i] + "\n"); }
+                    state = string.Format("{0} of the following should have value:\n\n{1}", (nEith > 1) ? "Only one" : "One", sbEith.ToString());
                     if (sbMsg.Length > 0)
                     {
                         MessageBox.Show(string.Format("Current process stopped due to the following:\n\n{0}\n{1}",
@@ -1603,10 +1601,10 @@ namespace BMDS20
                 }
                 else if (nEith > 0 && nEithGrp > 0)
                 {
-                    for (int i = 0; i < aEith.Length; i++) { lsb.Append(aEith[i] + "\n"); }
-                    for (int i = 0; i < aEithGrp.Length; i++) { rsb.Append(aEithGrp[i] + "\n"); }
+                    for (int i = 0; i < aEith.Length; i++) { sbEith.Append(aEith[i] + "\n"); }
+                    for (int i = 0; i < aEithGrp.Length; i++) { sbEithGrp.Append(aEithGrp[i] + "\n"); }
                     state = string.Format("{0}:\n\n{1}\nshould have values, and\n\n{2}\nmust be empty\n\nor vice versa.",
-                        "All in this group ", rsb.ToString(), lsb.ToString());
+                        "All in this group ", sbEithGrp.ToString(), sbEith.ToString());
                     if (sbMsg.Length > 0)
                     {
                         MessageBox.Show(string.Format("Current process stopped due to the following:\n\n{0}\n{1}",

@@ -72,12 +72,12 @@ namespace BMDS20
             runParms = rPar;
             LastAct = eLastAct.none;
             bInitialized = false;
-            // The zero value of doWhat and run mode both count as a new file. Only other modes
+            // Create mode and run mode both count as a new file. Only other modes
             // take the option file from runParms.
-            bNewFile = (0 == (int)runParms.doWhat || eToDo.run == runParms.doWhat);
+            bNewFile = (eToDo.create == runParms.doWhat || eToDo.run == runParms.doWhat);
             // Run-mode forms are docked in the main window immediately.
             if (eToDo.run == runParms.doWhat && null != mParentForm)
-                MdiParent = (Form)mParentForm;
+                MdiParent = mParentForm;
             msSsnCaption = runParms.Caption;
             if (null != dgv)
                 dGrid = dgv;
@@ -356,7 +356,7 @@ namespace BMDS20
             errorProvider1 = new ErrorProvider(components);
             ((ISupportInitialize)(errorProvider1)).BeginInit();
             errorProvider1.BlinkStyle = ErrorBlinkStyle.NeverBlink;
-            errorProvider1.ContainerControl = (ContainerControl)this;
+            errorProvider1.ContainerControl = this;
             ((ISupportInitialize)(errorProvider1)).EndInit();
 
 
@@ -1237,7 +1237,7 @@ namespace BMDS20
             * This is specifically done becacuse the current changes where new and Pure Bmds does not know this.
             ***************************************************************************************************/
 
-            if (0 == (int)runParms.doWhat || eToDo.run == runParms.doWhat)
+            if (eToDo.create == runParms.doWhat || eToDo.run == runParms.doWhat)
                 defaultButton_Click(this, new System.EventArgs());
             else
                 establishState();
@@ -1274,18 +1274,18 @@ namespace BMDS20
             // indexers throw KeyNotFoundException if either is missing.
             if (moModel.ModelName.Contains("Polynomial") || moModel.ModelName.Contains("Multistage"))
             {
-                double dummy1 = 0;
-                double dummy2 = 0;
-                int nEmpty = 0;
+                double dDoseGroups = 0;
+                double dValue = 0;
+                int nFixed = 0;
                 if (!string.IsNullOrEmpty(aColCtrl["DOSE"].Text))
                 {
                     moModel.calculateDoseGroups();
                     // Dose groups fall back to 0 when no dose column is chosen or DGRPS is not a
                     // number.
-                    if (!double.TryParse(moModel.optionVars["DGRPS"].Value, out dummy1))
-                        dummy1 = 0;
+                    if (!double.TryParse(moModel.optionVars["DGRPS"].Value, out dDoseGroups))
+                        dDoseGroups = 0;
                 }
-                ((optsTxtBox)aOtherCtrl["DGRPS"]).Text = dummy1.ToString();
+                ((optsTxtBox)aOtherCtrl["DGRPS"]).Text = dDoseGroups.ToString();
                 foreach (string s in aAdv2CboCtrl.Keys)
                 { 
                     // Only adv2 rows whose label contains "Beta", are set to "Specified" and hold
@@ -1294,9 +1294,9 @@ namespace BMDS20
                     {
                         if(((optsCboBox)aAdv2CboCtrl[s]).Text == "Specified")
                             if(!string.IsNullOrEmpty(((optsTxtBox)aAdv2Ctrl[s]).Text))
-                                if(double.TryParse(((optsTxtBox)aAdv2Ctrl[s]).Text, out dummy2))
-                                    if(!(nEmpty > (int)dummy2))        
-                                      nEmpty++;
+                                if(double.TryParse(((optsTxtBox)aAdv2Ctrl[s]).Text, out dValue))
+                                    if(!(nFixed > (int)dValue))        
+                                      nFixed++;
                     }                                    
                 }
                 if (moModel.ModelName.Contains("Multistage"))
@@ -1307,18 +1307,18 @@ namespace BMDS20
                     {
                         if (((optsCboBox)aAdv2CboCtrl["BKPA"]).Text == "Specified")
                             if(!string.IsNullOrEmpty(((optsTxtBox)aAdv2Ctrl["BKPA"]).Text))
-                                nEmpty++;                    
+                                nFixed++;                    
                     }
                 }
                 if(aOtherCtrl.ContainsKey("DEGP"))
                 {
-                    if (!double.TryParse(((optsTxtBox)aOtherCtrl["DEGP"]).Text, out dummy2))
-                        dummy2 = 0;
+                    if (!double.TryParse(((optsTxtBox)aOtherCtrl["DEGP"]).Text, out dValue))
+                        dValue = 0;
                 }
                 // The warning shows when DEGP, truncated, minus the fixed parameter count is at
                 // least the dose groups. For example, DEGP 3 with one fixed beta and 2 dose groups
                 // gives 3 - 1 = 2 >= 2, so it is shown.
-                msgRichTextBox.Visible= (int)dummy2-nEmpty >= dummy1;
+                msgRichTextBox.Visible= (int)dValue-nFixed >= dDoseGroups;
             }
             return OK;
         }
@@ -1712,22 +1712,22 @@ namespace BMDS20
         private bool saveAll2Xml()
         {
             bool bOK = false;
-            int n1 = 0;
-            int n2 = 0;
-            int n3 = 0;
-            int n4 = 0;
-            int n5 = 0;
-            string sTemp = "";
-            string sTemp2 = "";
+            int nEmptyEither = 0;
+            int nOtherOption = 0;
+            int nEmptyEitherGroup = 0;
+            int nInitialized = 0;
+            int nNoValue = 0;
+            string sLocation = "";
+            string sSelected = "";
             StringBuilder sbdErr = new StringBuilder("");
 
             sbdErr.Remove(0, sbdErr.Length);
-            string[] cvsBoltOn = new string[1];
-            string[] cvsBoltOn2 = new string[1];
+            string[] aEitherCaptions = new string[1];
+            string[] aEitherGroupCaptions = new string[1];
             foreach (string sKeys in moModel.optionVars.Keys)
             {
-                sTemp = moModel.optionVars[sKeys].Location;
-                switch (sTemp)
+                sLocation = moModel.optionVars[sKeys].Location;
+                switch (sLocation)
                 {
                     case "Col":
                         if (moModel.optionVars[sKeys].Selected.Contains("Required"))
@@ -1736,34 +1736,34 @@ namespace BMDS20
                                 sbdErr.Append(moModel.optionVars[sKeys].Caption + " should not be empty.\n");
                         }
 
-                        // n1 counts empty "Either" columns, and n3 counts empty "EitherGroup"
-                        // columns. Saving is blocked when n1 > 1, or when both counts are
-                        // positive. For example, two blank Either columns give n1 = 2.
+                        // nEmptyEither counts empty "Either" columns, and nEmptyEitherGroup counts empty
+                        // "EitherGroup" columns. Saving is blocked when nEmptyEither > 1, or when both
+                        // counts are positive. For example, two blank Either columns give nEmptyEither = 2.
                         if (moModel.optionVars[sKeys].Selected == "Either")
                         {
                             if (String.IsNullOrEmpty(moModel.optionVars[sKeys].Value))
-                                n1++;
+                                nEmptyEither++;
                             // Each caption array starts with one null slot. The first caption
                             // fills it, and later captions grow the array by one, so the message
                             // lists every column in the group.
-                            if (cvsBoltOn.Length == 1 && null == cvsBoltOn[0])
-                                cvsBoltOn[0] = moModel.optionVars[sKeys].Caption;
+                            if (aEitherCaptions.Length == 1 && null == aEitherCaptions[0])
+                                aEitherCaptions[0] = moModel.optionVars[sKeys].Caption;
                             else
                             {
-                                Array.Resize<string>(ref cvsBoltOn, cvsBoltOn.Length + 1);
-                                cvsBoltOn[cvsBoltOn.Length - 1] = moModel.optionVars[sKeys].Caption;
+                                Array.Resize<string>(ref aEitherCaptions, aEitherCaptions.Length + 1);
+                                aEitherCaptions[aEitherCaptions.Length - 1] = moModel.optionVars[sKeys].Caption;
                             }
                         }
                         else if (moModel.optionVars[sKeys].Selected == "EitherGroup")
                         {
                             if (String.IsNullOrEmpty(moModel.optionVars[sKeys].Value))
-                                n3++;
-                            if (cvsBoltOn2.Length == 1 && null == cvsBoltOn2[0])
-                                cvsBoltOn2[0] = moModel.optionVars[sKeys].Caption;
+                                nEmptyEitherGroup++;
+                            if (aEitherGroupCaptions.Length == 1 && null == aEitherGroupCaptions[0])
+                                aEitherGroupCaptions[0] = moModel.optionVars[sKeys].Caption;
                             else
                             {
-                                Array.Resize<string>(ref cvsBoltOn2, cvsBoltOn2.Length + 1);
-                                cvsBoltOn2[cvsBoltOn2.Length - 1] = moModel.optionVars[sKeys].Caption;
+                                Array.Resize<string>(ref aEitherGroupCaptions, aEitherGroupCaptions.Length + 1);
+                                aEitherGroupCaptions[aEitherGroupCaptions.Length - 1] = moModel.optionVars[sKeys].Caption;
                             }
                         }
                         break;
@@ -1771,27 +1771,27 @@ namespace BMDS20
                         // Only Adv entries with an empty State take part in these checks.
                         if (String.IsNullOrEmpty(moModel.optionVars[sKeys].State))
                         {
-                            sTemp2 = moModel.optionVars[sKeys].Selected;
-                            switch (sTemp2)
+                            sSelected = moModel.optionVars[sKeys].Selected;
+                            switch (sSelected)
                             {
-                                // n4 counts "Initialized" parameters. n5 counts Initialized or
-                                // Specified parameters without a value, and any n5 blocks saving.
+                                // nInitialized counts "Initialized" parameters. nNoValue counts Initialized
+                                // or Specified parameters without a value, and any nNoValue blocks saving.
                                 case "Initialized":
-                                    n4++;
+                                    nInitialized++;
                                     if (String.IsNullOrEmpty(moModel.optionVars[sKeys].Value))
-                                        n5++;
+                                        nNoValue++;
                                     break;
                                 case "Specified":
                                     if (String.IsNullOrEmpty(moModel.optionVars[sKeys].Value))
-                                        n5++;
+                                        nNoValue++;
                                     break;
                                 default:
-                                    // n2 counts adv2 parameters set to any other option. Mixing
+                                    // nOtherOption counts adv2 parameters set to any other option. Mixing
                                     // these with Initialized ones blocks saving: one Initialized
-                                    // and one Default give n4 = 1, n2 = 1.
-                                    if (!string.IsNullOrEmpty(sTemp2))
+                                    // and one Default give nInitialized = 1, nOtherOption = 1.
+                                    if (!string.IsNullOrEmpty(sSelected))
                                         if (aAdv2CboCtrl.ContainsKey(sKeys))
-                                            n2++;
+                                            nOtherOption++;
                                     break;
                             } 
                         }
@@ -1804,18 +1804,18 @@ namespace BMDS20
 
             // Column errors are reported before parameter option errors. Only one group of
             // messages is shown per attempt.
-            if (0 < sbdErr.Length || 1 < n1 || (0 < n1 && 0 < n3))
+            if (0 < sbdErr.Length || 1 < nEmptyEither || (0 < nEmptyEither && 0 < nEmptyEitherGroup))
             {
                 StringBuilder sbdField = new StringBuilder("");
                 StringBuilder sbdField2 = new StringBuilder("");
                 string sMessage = "";
-                if (1 < n1)
+                if (1 < nEmptyEither)
                 {
-                    for (int j = 0; j < cvsBoltOn.Length; j++)
+                    for (int j = 0; j < aEitherCaptions.Length; j++)
                     {
-                        sbdField.Append(cvsBoltOn[j] + "\n");
+                        sbdField.Append(aEitherCaptions[j] + "\n");
                     }
-                    string sCount = (1 < n1 ? "Only one" : "One");
+                    string sCount = (1 < nEmptyEither ? "Only one" : "One");
                     sMessage = string.Format("{0} of the following should have value:\n\n{1}", sCount, sbdField.ToString());
                     if (0 < sbdErr.Length)
                         MessageBox.Show(string.Format("Current process stopped due to the following:\n\n{0}\n{1}", sbdErr.ToString(), sMessage),
@@ -1823,15 +1823,15 @@ namespace BMDS20
                     else
                         MessageBox.Show(sMessage, "Incomplete Data", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
-                else if (0 < n1 && 0 < n3)
+                else if (0 < nEmptyEither && 0 < nEmptyEitherGroup)
                 {
-                    for (int j = 0; j < cvsBoltOn.Length; j++)
+                    for (int j = 0; j < aEitherCaptions.Length; j++)
                     {
-                        sbdField.Append(cvsBoltOn[j] + "\n");
+                        sbdField.Append(aEitherCaptions[j] + "\n");
                     }
-                    for (int j = 0; j < cvsBoltOn2.Length; j++)
+                    for (int j = 0; j < aEitherGroupCaptions.Length; j++)
                     {
-                        sbdField2.Append(cvsBoltOn2[j] + "\n");
+                        sbdField2.Append(aEitherGroupCaptions[j] + "\n");
                     }
                     sMessage = string.Format("{0}:\n\n{1}\nshould have values, and\n\n{2}\nmust be empty\n\nor vice versa.", "All in this group ", sbdField2.ToString(), sbdField.ToString());
                     if (0 < sbdErr.Length)
@@ -1845,9 +1845,9 @@ namespace BMDS20
                         "Incomplete Data", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
-            else if (0 < n4 && 0 < n2 || 0 < n5)
+            else if (0 < nInitialized && 0 < nOtherOption || 0 < nNoValue)
             {
-                if (0 < n5)
+                if (0 < nNoValue)
                     MessageBox.Show("All parameters designated as \"Initialized\" or \"Specified\" must have a value.",
                         "Invalid Parameter Option", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 else
@@ -2503,17 +2503,17 @@ namespace BMDS20
         {
             if (!string.IsNullOrEmpty(dataTBox.Text) && File.Exists(dataTBox.Text))
             {
-                DataForm txtIoFrm1;
+                DataForm dataFrm;
                 if (bNewFile || mParentForm != null)
-                    txtIoFrm1 = new DataForm(dataTBox.Text, mParentForm);
+                    dataFrm = new DataForm(dataTBox.Text, mParentForm);
                 else if (null != MdiParent)
-                    txtIoFrm1 = new DataForm(dataTBox.Text, (mainForm)MdiParent);
+                    dataFrm = new DataForm(dataTBox.Text, (mainForm)MdiParent);
                 else return;
 
-                if (txtIoFrm1.InitVariables(false))
+                if (dataFrm.InitVariables(false))
                 {
-                    txtIoFrm1.Text = "Dataset - " + dataTBox.Text;
-                    txtIoFrm1.Show();
+                    dataFrm.Text = "Dataset - " + dataTBox.Text;
+                    dataFrm.Show();
                 }
             }
         }

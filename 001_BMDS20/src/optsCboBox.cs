@@ -168,11 +168,11 @@ namespace BMDS20
 
             int nBetas = 0;
             double dF = 0;
-            double dEGP = 0;
+            double dN = 0;
 
             if (Frm.aOtherCtrl.ContainsKey("DGRPS"))
             {
-                if (!double.TryParse(((optsTxtBox)Frm.aOtherCtrl["DGRPS"]).Text, out dEGP)) dEGP = 0;
+                if (!double.TryParse(((optsTxtBox)Frm.aOtherCtrl["DGRPS"]).Text, out dN)) dN = 0;
             }
 
             if (Frm.aOtherCtrl.ContainsKey("DEGP"))
@@ -180,14 +180,14 @@ namespace BMDS20
                 if (!double.TryParse(((optsTxtBox)Frm.aOtherCtrl["DEGP"]).Text, out dF)) dF = 0;
             }
 
-            foreach (string s2 in Frm.aAdv2CboCtrl.Keys)
+            foreach (string sKey in Frm.aAdv2CboCtrl.Keys)
             {
                 // Every key in aAdv2CboCtrl must also be a key in aAdv2Ctrl, or this lookup
                 // throws.
-                if (Frm.aAdv2Ctrl[s2].AccessibleDescription.Contains("Beta"))
+                if (Frm.aAdv2Ctrl[sKey].AccessibleDescription.Contains("Beta"))
                 {
-                    if (((optsCboBox)Frm.aAdv2CboCtrl[s2]).Text == "Specified")
-                        if (!string.IsNullOrEmpty(((optsTxtBox)Frm.aAdv2Ctrl[s2]).Text))
+                    if (((optsCboBox)Frm.aAdv2CboCtrl[sKey]).Text == "Specified")
+                        if (!string.IsNullOrEmpty(((optsTxtBox)Frm.aAdv2Ctrl[sKey]).Text))
                             if (nBetas <= (int)dF) nBetas++;
                 }
             }
@@ -202,7 +202,7 @@ namespace BMDS20
                 }
             }
 
-            Frm.msgRichTextBox.Visible = ((int)dF - nBetas >= dEGP);
+            Frm.msgRichTextBox.Visible = ((int)dF - nBetas >= dN);
             return nBetas;
         }
     }

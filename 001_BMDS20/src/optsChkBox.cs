@@ -15,7 +15,7 @@ namespace BMDS20
             // Frm and Name are assigned first because setting Checked to true raises
             // OnCheckedChanged, which uses both. Any "1" in sValue, such as "1" or "10", checks
             // the box.
-            Checked = bool.Parse((sValue.Contains("1") ? "True" : "False"));
+            Checked = sValue.Contains("1");
             this.AccessibleName = sAccessName;
             this.AccessibleDescription = sAccessDesc;
             this.Tag = sTag;

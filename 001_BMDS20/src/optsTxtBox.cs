@@ -362,11 +362,11 @@ namespace BMDS20
                     {
                         if (this.Name == "BSSEED")
                         {
-                            Int64 iNBEdum = 0;
+                            Int64 iSeed = 0;
                             // HexNumber allows no sign and no "0x" prefix. Up to 16 digits parse
                             // ("FFFFFFFFFFFFFFFF" becomes -1); a 17-digit value overflows and is
                             // rejected.
-                            if (!(Int64.TryParse(this.Text, System.Globalization.NumberStyles.HexNumber, null, out iNBEdum)))
+                            if (!(Int64.TryParse(this.Text, System.Globalization.NumberStyles.HexNumber, null, out iSeed)))
                             {
                                 iError = 6;
                                 e.Cancel = true;
@@ -556,12 +556,12 @@ namespace BMDS20
                 if (!double.TryParse(((optsTxtBox)Frm.aOtherCtrl["DEGP"]).Text, out dF)) dF = 0;
             }
 
-            foreach (string s2 in Frm.aAdv2CboCtrl.Keys)
+            foreach (string sKey in Frm.aAdv2CboCtrl.Keys)
             {
-                if (Frm.aAdv2Ctrl[s2].AccessibleDescription.Contains("Beta"))
+                if (Frm.aAdv2Ctrl[sKey].AccessibleDescription.Contains("Beta"))
                 {
-                    if (((optsCboBox)Frm.aAdv2CboCtrl[s2]).Text == "Specified")
-                        if (!string.IsNullOrEmpty(((optsTxtBox)Frm.aAdv2Ctrl[s2]).Text))
+                    if (((optsCboBox)Frm.aAdv2CboCtrl[sKey]).Text == "Specified")
+                        if (!string.IsNullOrEmpty(((optsTxtBox)Frm.aAdv2Ctrl[sKey]).Text))
                             if (nBetas <= (int)dF) nBetas++;
 
                 }
