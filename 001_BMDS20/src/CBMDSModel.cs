@@ -1024,7 +1024,7 @@ namespace BMDS20
                     optionVars.Add(dAAdv[i, 0].ToString(), vInfo);
                 }
             }
-            if (ValidateSettingFilex(errLog))
+            if (ValidateSettingFile(errLog))
             {
                 try
                 {
@@ -1216,7 +1216,7 @@ namespace BMDS20
         /// file is missing. An "Untitled.opt" created more than five seconds ago is reset to the
         /// defaults.
         /// </summary>
-        public bool ValidateSettingFilex(ErrorLogStringWriter errLog)
+        public bool ValidateSettingFile(ErrorLogStringWriter errLog)
         {
             bool bRtn = true;
             string sDefOptionFile = CMiscellaneous.getBMDS_HOME() + "SysData\\Setting.xml";
@@ -1349,12 +1349,12 @@ namespace BMDS20
         {
             XmlDocument xdoc = loadXmlOptionDoc();
             XPathNavigator nv = xdoc.CreateNavigator();
-            XPathNavigator nvRoute1 = nv.SelectSingleNode("//" + sVarCode);
-            if (nvRoute1 != null)
+            XPathNavigator nvVar = nv.SelectSingleNode("//" + sVarCode);
+            if (nvVar != null)
             {
-                string sSelect = nvRoute1.GetAttribute("Selected", "");
-                if (string.IsNullOrEmpty(sSelect)) return nvRoute1.Value.ToString();
-                sSelect = sSelect + ":" + (string.IsNullOrEmpty(nvRoute1.Value.ToString()) ? "-9999" : nvRoute1.Value.ToString());
+                string sSelect = nvVar.GetAttribute("Selected", "");
+                if (string.IsNullOrEmpty(sSelect)) return nvVar.Value.ToString();
+                sSelect = sSelect + ":" + (string.IsNullOrEmpty(nvVar.Value.ToString()) ? "-9999" : nvVar.Value.ToString());
                 return sSelect;
             }
             else return "";
@@ -1442,8 +1442,7 @@ namespace BMDS20
                     mnObservations = nav.Select("/BMDSdata/Datarows").Count;
 
                     child = nav.SelectSingleNode("//Datarows");
-                    XPathNavigator child2 = child;
-                    XPathNodeIterator nodeiter = child2.SelectDescendants(XPathNodeType.Element, false);
+                    XPathNodeIterator nodeiter = child.SelectDescendants(XPathNodeType.Element, false);
                     m_aColHeaders = new string[nodeiter.Count + 1];
                     while (nodeiter.MoveNext())
                     {

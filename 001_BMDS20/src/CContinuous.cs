@@ -76,7 +76,7 @@ namespace BMDS20
             StreamWriter streamD = File.CreateText(DFilePath);
             try
             {
-                string sValue=null, sSubValue=null, sNum=null;
+                string sValue=null, sSubValue=null, sState=null;
                 #region Main Body
                 //The first line is the NAME of the model 
                 strData.Append(ModelName);
@@ -109,13 +109,13 @@ namespace BMDS20
                 {
                     // On any message, the dialog is shown, the stream is closed and nothing
                     // further is written.
-                    StringBuilder im = validateDMap();
-                    if (im != null && im.Length > 0)
+                    StringBuilder sbIssues = validateDMap();
+                    if (sbIssues != null && sbIssues.Length > 0)
                     {
                         strData.Clear(); //To reuse the StringBuilder, with the following display dialog
                         if (!string.IsNullOrEmpty(DataFile))
                             strData.Append(string.Format("For dataset {0}\n\n", DataFile));
-                        strData.Append(im.ToString());
+                        strData.Append(sbIssues.ToString());
                         MessageBox.Show(strData.ToString(), "Issue(s) Encountered", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                         streamD.Close();
                         return false;
@@ -256,15 +256,15 @@ namespace BMDS20
                                 sValue = getVarValue(arrDvars[ndx, 0]);
                                 // A value with no colon makes Substring throw, which ends in the
                                 // catch and returns false.
-                                sNum = sValue.Substring(0, sValue.LastIndexOf(":"));
+                                sState = sValue.Substring(0, sValue.LastIndexOf(":"));
                                 sSubValue = sValue.Substring(sValue.LastIndexOf(":") + 1).Replace(sep.ToString(), ".");
                                 // On the first pass, RHO is written as 0 when CVAR is "1",
                                 // whatever its state.
                                 if (nTimes == 0 && arrDvars[ndx, 0].CompareTo("RHO") == 0 && getVarValue("CVAR").CompareTo("1") == 0)
                                     strData.Append("0 ");
                                 else
-                                    strData.Append((sNum == sCond ? sSubValue : "-9999") + " ");
-                                if (sNum.CompareTo("Initialized") == 0) //Compute the number of parameters initialized for the first time
+                                    strData.Append((sState == sCond ? sSubValue : "-9999") + " ");
+                                if (sState.CompareTo("Initialized") == 0) //Compute the number of parameters initialized for the first time
                                     nParms++;
                                 nNcoeff++;
                             }
@@ -288,8 +288,8 @@ namespace BMDS20
                     // line for its six parameters (LALP2, RHO2, APAR2, and so on), giving twelve
                     // lines whatever the MOD flags.
                     StringBuilder sbConstructName = new StringBuilder();
-                    StringBuilder sbConstructName1 = new StringBuilder();
-                    StringBuilder sbConstructName2 = new StringBuilder();
+                    StringBuilder sbState = new StringBuilder();
+                    StringBuilder sbSubValue = new StringBuilder();
                     string[] arrayNames = new string[] { "LALP", "RHO", "APAR", "BPAR", "CPAR", "DPAR" };
                     nNcoeff = 1;
                     for (; nNcoeff < 5; nNcoeff++)
@@ -306,12 +306,12 @@ namespace BMDS20
                                 sbConstructName.Append(arrayNames[ndx1] + (nNcoeff + 1));
                                 sb.Remove(0, sb.Length);
                                 sb.Append(getVarValue(sbConstructName.ToString()));
-                                sbConstructName1.Remove(0, sbConstructName1.Length);
-                                sbConstructName1.Append(sb.ToString().Substring(0, sb.ToString().LastIndexOf(":")));
-                                sbConstructName2.Remove(0, sbConstructName2.Length);
-                                sbConstructName2.Append(sb.ToString().Substring(sb.ToString().LastIndexOf(":") + 1)).Replace(sep.ToString(), ".");
-                                strData.Append((sbConstructName1.ToString() == sCond ? sbConstructName2.ToString() : "-9999") + " ");
-                                if (sbConstructName1.ToString().Contains("Initialized"))
+                                sbState.Remove(0, sbState.Length);
+                                sbState.Append(sb.ToString().Substring(0, sb.ToString().LastIndexOf(":")));
+                                sbSubValue.Remove(0, sbSubValue.Length);
+                                sbSubValue.Append(sb.ToString().Substring(sb.ToString().LastIndexOf(":") + 1)).Replace(sep.ToString(), ".");
+                                strData.Append((sbState.ToString() == sCond ? sbSubValue.ToString() : "-9999") + " ");
+                                if (sbState.ToString().Contains("Initialized"))
                                     nParms++;
                             }
                             streamD.WriteLine(strData.ToString().Trim());
@@ -417,17 +417,17 @@ namespace BMDS20
             int cnt=0;
             if (dataMap == null || dataMap.Count == 0)
                 return sb;
-            string[] sArray = getColumnAssignments();
-            for (int mn = 0; mn < sArray.Length; mn++)
+            string[] aCols = getColumnAssignments();
+            for (int mn = 0; mn < aCols.Length; mn++)
             {
-                if (sArray[mn] == null && string.IsNullOrEmpty(sArray[mn]))
+                if (aCols[mn] == null && string.IsNullOrEmpty(aCols[mn]))
                     return new StringBuilder("Incomplete column assignment in option file.\nPlease review and fix the option file.");
-                if (!string.IsNullOrEmpty(sArray[mn])) cnt++;
+                if (!string.IsNullOrEmpty(aCols[mn])) cnt++;
             }
             if (cnt != 2 && cnt != 4)
                 return new StringBuilder("Incomplete column assignment in option file.\nPlease review and fix the option file.");
 
-            sb = this.validateData(sArray);
+            sb = this.validateData(aCols);
             return sb;
         }
 
@@ -436,7 +436,7 @@ namespace BMDS20
             StringBuilder sbIssues = this.validateDMap();
             if (sbIssues != null && sbIssues.Length > 0)
                 return;
-            string[] sArray = this.getColumnAssignments();      
+            string[] aCols = this.getColumnAssignments();      
         }
 
         /// <summary>

@@ -53,12 +53,12 @@ namespace BMDS20
             StreamWriter streamD = File.CreateText(oModel.DFilePath);
             try
             {
-                StringBuilder im = oModel.validateDMap();
-                if (im.Length > 0)
+                StringBuilder sbIssues = oModel.validateDMap();
+                if (sbIssues.Length > 0)
                 {
                     if (!string.IsNullOrEmpty(oModel.DataFile))
-                        im.Insert(0, string.Format("For dataset {0}\n\n", oModel.DataFile));
-                    MessageBox.Show(im.ToString(), "Issue(s) Encountered", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        sbIssues.Insert(0, string.Format("For dataset {0}\n\n", oModel.DataFile));
+                    MessageBox.Show(sbIssues.ToString(), "Issue(s) Encountered", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     streamD.Close();
                     return false;
                 }
@@ -136,10 +136,10 @@ namespace BMDS20
         /// </summary>
         public static StringBuilder validateColumns(CBMDSModel oModel)
         {
-            string[] sArray = oModel.getColumnAssignments();
-            if (oModel.dataMap.Count == 0 || Array.IndexOf(sArray, "") > -1)
+            string[] aCols = oModel.getColumnAssignments();
+            if (oModel.dataMap.Count == 0 || Array.IndexOf(aCols, "") > -1)
                 return new StringBuilder("Incomplete column assignment in option file.\nPlease review and fix the option file.");
-            return oModel.validateData(sArray);
+            return oModel.validateData(aCols);
         }
     }//class
 }//namespace

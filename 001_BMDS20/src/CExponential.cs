@@ -10,7 +10,7 @@ namespace BMDS20
     /// </summary>
     class CExponential : CContinuous
     {
-        public CExponential() : base() { ModelName = "Exponential"; this.InitPower(); }
+        public CExponential() : base() { ModelName = "Exponential"; this.InitExponential(); }
         public CExponential(string sDataFile)  : base()
         { 
             ModelName = "Exponential";
@@ -18,10 +18,10 @@ namespace BMDS20
             // Reads the data file only when the base constructor left dataMap empty.
             if (dataMap == null || dataMap.Count == 0)
                 this.readDax2Datamap();
-            this.InitPower();
+            this.InitExponential();
         }
-        public CExponential(DataGridView dataGridView1) : base(dataGridView1) { ModelName = "Exponential"; this.InitPower(); }
-        public CExponential(Dictionary<string, List<string>> dMap) : base(dMap) { ModelName = "Exponential"; this.InitPower(); }
+        public CExponential(DataGridView dataGridView1) : base(dataGridView1) { ModelName = "Exponential"; this.InitExponential(); }
+        public CExponential(Dictionary<string, List<string>> dMap) : base(dMap) { ModelName = "Exponential"; this.InitExponential(); }
 
         public CExponential(String sDataFile, String sSetFile)
         {
@@ -30,7 +30,7 @@ namespace BMDS20
             DataFile = sDataFile;
             if (dataMap == null || dataMap.Count == 0)
                 this.readDax2Datamap();
-            this.InitPower();
+            this.InitExponential();
         }
 
         public override string ToString()
@@ -41,7 +41,7 @@ namespace BMDS20
         /// <summary>
         /// Sets the options row used by this model and always returns true.
         /// </summary>
-        public bool InitPower()
+        public bool InitExponential()
         {
             bool success = true;
             m_naOptionsRow = 7;
