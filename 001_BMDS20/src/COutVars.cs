@@ -17,8 +17,8 @@ namespace BMDS20
             ForExport
         }
         /// <summary>
-        /// One slot per eOutVar entry; properties index by fixed position, so reordering the enum
-        /// breaks the numeric indexes.
+        /// One slot per eOutVar entry; each property reads the slot at its enum index, and the
+        /// params constructor fills the slots in enum order.
         /// </summary>
         private T[] aOutVars = new T[Enum.GetValues(typeof(eOutVar)).Length];
 
@@ -44,11 +44,11 @@ namespace BMDS20
         {
             get
             {
-                return aOutVars[0];
+                return aOutVars[(int)eOutVar.Desc];
             }
             set
             {
-                aOutVars[0] = value;
+                aOutVars[(int)eOutVar.Desc] = value;
             }
         }
         public T Value
@@ -67,11 +67,11 @@ namespace BMDS20
         {
             get
             {
-                return aOutVars[2];
+                return aOutVars[(int)eOutVar.DataType];
             }
             set
             {
-                aOutVars[2] = value;
+                aOutVars[(int)eOutVar.DataType] = value;
             }
         }
 
@@ -79,11 +79,11 @@ namespace BMDS20
         {
             get
             {
-                return aOutVars[3];
+                return aOutVars[(int)eOutVar.CodeName];
             }
             set
             {
-                aOutVars[3] = value;
+                aOutVars[(int)eOutVar.CodeName] = value;
             }
         }
 
@@ -91,11 +91,11 @@ namespace BMDS20
         {
             get
             {
-                return aOutVars[4];
+                return aOutVars[(int)eOutVar.Marks];
             }
             set
             {
-                aOutVars[4] = value;
+                aOutVars[(int)eOutVar.Marks] = value;
             }
         }
 

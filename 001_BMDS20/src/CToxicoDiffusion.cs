@@ -314,11 +314,11 @@ namespace BMDS20
             }
             char[] fSlash = { '\\' };
             string theWorkDir = CMiscellaneous.convBS2Slash(Path.GetDirectoryName(fFilename), fSlash);
-            C2R temp = new C2R();
-            temp.open_r_file(fFilename, 0,0,2);
-            temp.open_r_info_list("info");
-            temp.wrt_r_info_item("workDir", theWorkDir, null);
-            temp.wrt_r_info_item("DebugFile", "", null);
+            C2R rWriter = new C2R();
+            rWriter.open_r_file(fFilename, 0,0,2);
+            rWriter.open_r_info_list("info");
+            rWriter.wrt_r_info_item("workDir", theWorkDir, null);
+            rWriter.wrt_r_info_item("DebugFile", "", null);
             int rCount = optionVars.Count;
             StringBuilder sb1 = new StringBuilder();
             varInfo vf = null;
@@ -328,28 +328,28 @@ namespace BMDS20
                 switch (vf.Location)
                 {
                     case "Col":
-                        temp.wrt_r_info_item("Header." + vf.Name, vf.Value, vf.DataType);
+                        rWriter.wrt_r_info_item("Header." + vf.Name, vf.Value, vf.DataType);
                         break;
                     case "Std":
                         if (vf.DataType.Contains("Boolean"))
                         {
                             // Boolean options are stored as "1" or another value and are written
                             // as R's TRUE or FALSE.
-                            if (vf.Value.ToString() == "1") temp.wrt_r_info_item(vf.Name, "TRUE", vf.DataType);
-                            else temp.wrt_r_info_item(vf.Name, "FALSE", vf.DataType);
+                            if (vf.Value.ToString() == "1") rWriter.wrt_r_info_item(vf.Name, "TRUE", vf.DataType);
+                            else rWriter.wrt_r_info_item(vf.Name, "FALSE", vf.DataType);
                         }
-                        else temp.wrt_r_info_item(vf.Name, vf.Value, vf.DataType);
+                        else rWriter.wrt_r_info_item(vf.Name, vf.Value, vf.DataType);
                         break;
                     case "Adv":
                         // In this first branch the inner test needs Selected to be empty and also
                         // equal to "Default", which cannot both hold. So a String option, or an
                         // option with nothing selected, always writes its Value.
-                        if (string.IsNullOrEmpty(vf.Selected) || (vf.DataType == "String")) { if (string.IsNullOrEmpty(vf.Selected) && vf.Selected == "Default") temp.wrt_r_info_item(vf.Name, "-9999", vf.DataType); else temp.wrt_r_info_item(vf.Name, vf.Value, vf.DataType); }
+                        if (string.IsNullOrEmpty(vf.Selected) || (vf.DataType == "String")) { if (string.IsNullOrEmpty(vf.Selected) && vf.Selected == "Default") rWriter.wrt_r_info_item(vf.Name, "-9999", vf.DataType); else rWriter.wrt_r_info_item(vf.Name, vf.Value, vf.DataType); }
                         else
                         {
                             // "-9999" is the value written to the settings file when an advanced
                             // option is left at "Default".
-                            if (vf.Selected == "Default") temp.wrt_r_info_item(vf.Name, "-9999", vf.DataType); else temp.wrt_r_info_item(vf.Name, vf.Value, vf.DataType);
+                            if (vf.Selected == "Default") rWriter.wrt_r_info_item(vf.Name, "-9999", vf.DataType); else rWriter.wrt_r_info_item(vf.Name, vf.Value, vf.DataType);
                         }
                         break;
                     default: break;
@@ -360,25 +360,25 @@ namespace BMDS20
             // paths are written as they are.
             if (!OutFile.Contains("%"))
             {
-                temp.wrt_r_info_item("Observed_Trajectory", Observed_Trajectory, null);
-                temp.wrt_r_info_item("Fitted_Trajectory", Fitted_Trajectory, null);
-                temp.wrt_r_info_item("Residual", Residual, null);
-                temp.wrt_r_info_item("Residual_Grouped_By_Dose", Residual_Grouped_By_Dose, null);
-                temp.wrt_r_info_item("Bootstrap", Bootstrap, null);
+                rWriter.wrt_r_info_item("Observed_Trajectory", Observed_Trajectory, null);
+                rWriter.wrt_r_info_item("Fitted_Trajectory", Fitted_Trajectory, null);
+                rWriter.wrt_r_info_item("Residual", Residual, null);
+                rWriter.wrt_r_info_item("Residual_Grouped_By_Dose", Residual_Grouped_By_Dose, null);
+                rWriter.wrt_r_info_item("Bootstrap", Bootstrap, null);
             }
             else
             {
-                temp.wrt_r_info_item("Observed_Trajectory", string2Command(Observed_Trajectory), "Command");
-                temp.wrt_r_info_item("Fitted_Trajectory", string2Command(Fitted_Trajectory), "Command");
-                temp.wrt_r_info_item("Residual", string2Command(Residual), "Command");
-                temp.wrt_r_info_item("Residual_Grouped_By_Dose", string2Command(Residual_Grouped_By_Dose), "Command");
-                temp.wrt_r_info_item("Bootstrap", string2Command(Bootstrap), "Command");
+                rWriter.wrt_r_info_item("Observed_Trajectory", string2Command(Observed_Trajectory), "Command");
+                rWriter.wrt_r_info_item("Fitted_Trajectory", string2Command(Fitted_Trajectory), "Command");
+                rWriter.wrt_r_info_item("Residual", string2Command(Residual), "Command");
+                rWriter.wrt_r_info_item("Residual_Grouped_By_Dose", string2Command(Residual_Grouped_By_Dose), "Command");
+                rWriter.wrt_r_info_item("Bootstrap", string2Command(Bootstrap), "Command");
             }
-            temp.wrt_r_info_item("OutFile", ToxOut, null);
-            temp.wrt_r_info_item("BStrapResult", BootStrapResult, null);
-            temp.wrt_r_info_item("DataText", TextFile, null);
-            temp.close_r_info_list("DataDir", theWorkDir, "String");
-            temp.close_r_file();
+            rWriter.wrt_r_info_item("OutFile", ToxOut, null);
+            rWriter.wrt_r_info_item("BStrapResult", BootStrapResult, null);
+            rWriter.wrt_r_info_item("DataText", TextFile, null);
+            rWriter.close_r_info_list("DataDir", theWorkDir, "String");
+            rWriter.close_r_file();
             return true;
         }
         public string executeModel(ref ErrorLogStringWriter errSW)
@@ -447,10 +447,10 @@ namespace BMDS20
                 string[,] figFile = new string[5, 3];
                 for (int j = 0; j < 5; j++)
                 {
-                    // 49 is the character code of '1', so the five figures are labelled "1" to
-                    // "5". The display order differs from the order in which the files are
+                    // The five figures are labelled "1" to "5", counting up from '1'.
+                    // The display order differs from the order in which the files are
                     // deleted.
-                    figFile[j, 0] = ((char)(49 + j)).ToString(); //asc(1), asc(2), ...
+                    figFile[j, 0] = ((char)('1' + j)).ToString(); //asc(1), asc(2), ...
                     figFile[j, 2] = "";
                     switch (j)
                     {

@@ -25,8 +25,8 @@ namespace BMDS20
             {
                 // True when adLookUp already has entries. In that case descriptions are not added
                 // again, so a repeat call does not hit duplicate keys.
-                bool bLookUpEmpty = adLookUp.Count > 0;
-                Int32 aValues = 0;
+                bool bLookUpFilled = adLookUp.Count > 0;
+                Int32 nVars = 0;
                 XmlDocument xDoc = new XmlDocument();
                 xDoc.XmlResolver = null;
                 xDoc.Load(CMiscellaneous.getBMDS_HOME() + "SysData\\outVars.xml");
@@ -37,11 +37,11 @@ namespace BMDS20
                 xNodeList = root.GetElementsByTagName("Var");
                 if (xNodeList == null || xNodeList.Count == 0)
                     return false;
-                aValues = xNodeList.Count;
+                nVars = xNodeList.Count;
 
                 string sAttr;
                 COutVars<string> aVar;
-                for (int ndx = 0; ndx < aValues; ndx++)
+                for (int ndx = 0; ndx < nVars; ndx++)
                 {
                     xNode = xNodeList.Item(ndx);
                     if (xNode != null)
@@ -65,7 +65,7 @@ namespace BMDS20
                             aVar.Marks = elem.GetAttribute("SMark");
                             if (!adOutVar.ContainsKey(aVar.CodeName))
                                 adOutVar.Add(aVar.CodeName, aVar);
-                            if (!bLookUpEmpty)
+                            if (!bLookUpFilled)
                                 addLookUpVar(sAttr, aVar.CodeName);
                         }
                     }

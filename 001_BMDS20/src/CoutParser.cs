@@ -43,7 +43,7 @@ namespace BMDS20
         private string msGroupName = "";
         private bool bExpoGrouped = false;
         private System.IO.StreamReader msr;
-        private string msLine1;
+        private string msLine;
         private IDictionary<string, List<List<string>>> adArrVars = new Dictionary<string, List<List<string>>>();
         /// <summary>
         /// Scratch for one "name = value ... name = value" line; nine rows hold the nine pieces
@@ -256,7 +256,7 @@ namespace BMDS20
             {
                 foreach (string sDesc in ClookOut.adLookUp.Keys)
                 {
-                    if (ClookOut.adLookUp[sDesc] == sKey && msLine1.Contains(sDesc))
+                    if (ClookOut.adLookUp[sDesc] == sKey && msLine.Contains(sDesc))
                         return (sDesc);
                 }
             }
@@ -287,13 +287,13 @@ namespace BMDS20
             string sArrMarkers = "";
             string sUpperLine = "";
             string sLine = "";
-            string sBMDConfInt = "";
+            string sHeaderKey = "";
             double dDum = 0.0;
             List<string> iarrList;
             char[] cArrTildes = new char[] { '~' };
             char[] cArrSplits = new char[] { '=',':' };
             COutVars<string> oTempOut = new COutVars<string>();
-            int nSaveMaxCol = 0;
+            int nMaxBlankLines = 0;
             
 
             try
@@ -302,22 +302,22 @@ namespace BMDS20
                 // Exponential files end a table after two blank lines, others after three.
                 if (msModel.Contains("Exponential"))
                 {
-                    nSaveMaxCol = 2;
+                    nMaxBlankLines = 2;
                 }
                 else
-                    nSaveMaxCol = 3;
+                    nMaxBlankLines = 3;
                
                 string[] sArr;
                 string[] sArrVars, sArrMarks;
                 System.Text.StringBuilder reHeaderSB = new System.Text.StringBuilder();
                 System.Text.StringBuilder sbLook = new System.Text.StringBuilder();
                 msr = new System.IO.StreamReader(msOutFile);
-                while ((msLine1 = msr.ReadLine()) != null)
+                while ((msLine = msr.ReadLine()) != null)
                 {
 
                     nLines++;
-                    msLine1 = msLine1.Trim();
-                    if (String.IsNullOrEmpty(msLine1))
+                    msLine = msLine.Trim();
+                    if (String.IsNullOrEmpty(msLine))
                     {
                         if (bByArray)
                             nBlankLines++;
@@ -325,7 +325,7 @@ namespace BMDS20
                         continue;
                     }
                     sbLook.Remove(0, sbLook.Length);
-                    sArr = msLine1.Split(cArrSplits);
+                    sArr = msLine.Split(cArrSplits);
                     // A single '=' or ':' gives a plain "name = value" line.
                     if (sArr.Length == 2)
                     {
@@ -339,7 +339,7 @@ namespace BMDS20
                             {
                               
                                     sbLook.Append(doSubstrKey(sArr[(int)eReg.name].Trim()));
-                                    if(sbLook.Length>0) sArr[(int)eReg.value] = msLine1.Substring(adOutVar[sbLook.ToString()].Desc.Length + 1);
+                                    if(sbLook.Length>0) sArr[(int)eReg.value] = msLine.Substring(adOutVar[sbLook.ToString()].Desc.Length + 1);
                             }
                         }
                         if (!String.IsNullOrEmpty(sbLook.ToString()) && String.IsNullOrEmpty(adOutVar[sbLook.ToString()].Value))
@@ -437,7 +437,7 @@ namespace BMDS20
                     // Spaces around and in place of '~' are collapsed so a header line can match
                     // the lookup table as one string.
                     reHeaderSB.Remove(0, reHeaderSB.Length);
-                    reHeaderSB.Append(CMiscellaneous.massageLine(msLine1));
+                    reHeaderSB.Append(CMiscellaneous.massageLine(msLine));
                     reHeaderSB.Replace("~ ", " ");
                     reHeaderSB.Replace(" ~", " ");
                     reHeaderSB.Replace("~", " ");
@@ -449,9 +449,9 @@ namespace BMDS20
                     {
                         if (this.adOutVar.ContainsKey(sbLook.ToString()))
                         {
-                            sBMDConfInt = CMiscellaneous.massageLine(sHeaders);
-                            sBMDConfInt = sBMDConfInt.Replace("~", " ");
-                            if (this.adArrVars.Keys.Contains(sBMDConfInt) && adArrVars[sBMDConfInt].Count > 0)
+                            sHeaderKey = CMiscellaneous.massageLine(sHeaders);
+                            sHeaderKey = sHeaderKey.Replace("~", " ");
+                            if (this.adArrVars.Keys.Contains(sHeaderKey) && adArrVars[sHeaderKey].Count > 0)
                             {
                                 // a known header ends the table once it already holds rows
                                 bByArray = false;
@@ -463,7 +463,7 @@ namespace BMDS20
                     if (bByArray)
                     {
                         nSeparators = 0;
-                        sUpperLine = msLine1.ToUpper();
+                        sUpperLine = msLine.ToUpper();
 
 
                         nRows++;
@@ -483,10 +483,10 @@ namespace BMDS20
                             bArrInHeaders = (nCol > 0);
 
                         }
-                        if (bArrInHeaders && nBlankLines < nSaveMaxCol)
+                        if (bArrInHeaders && nBlankLines < nMaxBlankLines)
                         {
                             
-                            sLine = CMiscellaneous.massageLine(msLine1);
+                            sLine = CMiscellaneous.massageLine(msLine);
                             sArrVars = sLine.Split( new char[]{'~'});
                             nRow = sArrVars.Length;
                             // A short line right after the first blank inside "Tests of Interest"
@@ -589,7 +589,7 @@ namespace BMDS20
 
                     sbLook.Remove(0, sbLook.Length);
 
-                    sbLook.Append(this.doSubstrKey(msLine1.Trim()));
+                    sbLook.Append(this.doSubstrKey(msLine.Trim()));
                     // For this model the VPAR label within the first 21 lines is ignored.
                     if (msModel == "Dichotomous-Hill" && sbLook.ToString() == "VPAR" && nLines< 22)
                     {
@@ -604,20 +604,20 @@ namespace BMDS20
                         {
                             // The value is the rest of the line after the description, taken only
                             // when the description is followed by whitespace.
-                            if (String.IsNullOrEmpty(oTempOut.Value) && (oTempOut.Desc.Length < msLine1.Length && (String.IsNullOrEmpty(msLine1.Substring(oTempOut.Desc.Length, 1).Trim()))))
-                                oTempOut.Value = msLine1.Substring(oTempOut.Desc.Length).Trim();
+                            if (String.IsNullOrEmpty(oTempOut.Value) && (oTempOut.Desc.Length < msLine.Length && (String.IsNullOrEmpty(msLine.Substring(oTempOut.Desc.Length, 1).Trim()))))
+                                oTempOut.Value = msLine.Substring(oTempOut.Desc.Length).Trim();
                             else if (String.IsNullOrEmpty(oTempOut.Value))
                             {
                                 // When the stored description is not in the line, an alternative
                                 // description with the same code is used to find where the value
                                 // starts.
-                                if (msLine1.IndexOf(oTempOut.Desc) == -1)
+                                if (msLine.IndexOf(oTempOut.Desc) == -1)
                                 {
                                     reHeaderSB.Remove(0, reHeaderSB.Length);
                                     reHeaderSB.Append(this.getDescFromKey(sbLook.ToString()));
                                     if (reHeaderSB.Length> 0)
                                     {
-                                        oTempOut.Value = msLine1.Substring(reHeaderSB.Length);
+                                        oTempOut.Value = msLine.Substring(reHeaderSB.Length);
                                     }
                                         
                                 }
