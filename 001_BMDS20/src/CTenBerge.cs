@@ -57,7 +57,7 @@ namespace BMDS20
         public bool InitVariables()
         {
             bool rValue = true;
-            int i, y, z;
+            int i, y;
             StringBuilder sbFragment = new StringBuilder();
 
             // Tags available
@@ -264,7 +264,6 @@ namespace BMDS20
                 else
                 {
                     sbTmp.Remove(0, sbTmp.Length);
-                    String tempFile = new String(DataFile.ToCharArray());
                     sbTmp.Append("ten");
                     if (String.IsNullOrEmpty(dFile))
                     {
@@ -364,8 +363,8 @@ namespace BMDS20
             // The file is created before the try, so a failure to create it throws to the caller
             // instead of showing the message box below.
             StreamWriter stream = File.CreateText(DFile);
-            List<int> headerList = new List<int>();
-            List<string> tmpList = dataMap["Header"];
+            List<int> dataColumns = new List<int>();
+            List<string> headerList = dataMap["Header"];
             Dictionary<string, int> headerMap = new Dictionary<string, int>();
 
             try
@@ -406,38 +405,38 @@ namespace BMDS20
                     if (!String.IsNullOrEmpty(optionVars[sbFragment.ToString()].Value))
                     {
                         stream.WriteLine(optionVars[sbFragment.ToString()].Value);
-                        if (tmpList.IndexOf(sbTmp.ToString()) > -1)
-                            headerList.Add(tmpList.IndexOf(sbTmp.ToString()));
+                        if (headerList.IndexOf(sbTmp.ToString()) > -1)
+                            dataColumns.Add(headerList.IndexOf(sbTmp.ToString()));
                     }
                 }
 
                 sbTmp.Clear();
                 sbTmp.Append(getVarValue("NSUB"));
-                if (tmpList.IndexOf(sbTmp.ToString()) > -1)
-                    headerList.Add(tmpList.IndexOf(sbTmp.ToString()));
+                if (headerList.IndexOf(sbTmp.ToString()) > -1)
+                    dataColumns.Add(headerList.IndexOf(sbTmp.ToString()));
                 stream.WriteLine(sbTmp.ToString());
 
                 sbTmp.Clear();
                 sbTmp.Append(getVarValue("INCD"));
-                if (tmpList.IndexOf(sbTmp.ToString()) > -1)
-                    headerList.Add(tmpList.IndexOf(sbTmp.ToString()));
+                if (headerList.IndexOf(sbTmp.ToString()) > -1)
+                    dataColumns.Add(headerList.IndexOf(sbTmp.ToString()));
                 stream.WriteLine(sbTmp.ToString());
 
-                List<String> arrList = new List<string>();
+                List<String> rowValues = new List<string>();
                 // Data rows are stored under the keys "0".."count-2", with "Header" taking the
                 // remaining entry, so dataMap.Count - 1 is the row count. Commas are turned into
                 // periods so that values written under a decimal-comma culture still read as
                 // numbers.
                 for (x = 0; x < dataMap.Count - 1; x++)
                 {
-                    arrList = dataMap[x.ToString()];
+                    rowValues = dataMap[x.ToString()];
 
-                    for (z = 0; z < headerList.Count; z++)
+                    for (z = 0; z < dataColumns.Count; z++)
                     {
-                        if (z == headerList.Count - 1)
-                            stream.WriteLine("{0}", arrList[headerList[z]].Replace(",", "."));
+                        if (z == dataColumns.Count - 1)
+                            stream.WriteLine("{0}", rowValues[dataColumns[z]].Replace(",", "."));
                         else
-                            stream.Write("{0} ", arrList[headerList[z]].Replace(",", "."));
+                            stream.Write("{0} ", rowValues[dataColumns[z]].Replace(",", "."));
                     }
                 }
 
@@ -496,7 +495,7 @@ namespace BMDS20
                         if (getVarValue("EFFECT" + x) == "1")
                         {
                             cntr++;
-                            z = tmpList.IndexOf(getVarValue(sbFragment.ToString())) + 1;
+                            z = headerList.IndexOf(getVarValue(sbFragment.ToString())) + 1;
                             headerMap.Add(sbTmp.ToString(), z);
 
                             if (cntr == dummyCntr)
@@ -534,11 +533,11 @@ namespace BMDS20
                     if (!String.IsNullOrEmpty(getVarValue(sbFragment.ToString())) && !String.IsNullOrEmpty(getVarValue(sbTmp.ToString())))
                     {
                         cntr++;
-                        stream.Write("{0} ", tmpList.IndexOf(getVarValue(sbFragment.ToString())) + 1);
+                        stream.Write("{0} ", headerList.IndexOf(getVarValue(sbFragment.ToString())) + 1);
                         if (cntr == z)
-                            stream.WriteLine("{0}", tmpList.IndexOf(getVarValue(sbTmp.ToString())) + 1);
+                            stream.WriteLine("{0}", headerList.IndexOf(getVarValue(sbTmp.ToString())) + 1);
                         else
-                            stream.Write("{0} ", tmpList.IndexOf(getVarValue(sbTmp.ToString())) + 1);
+                            stream.Write("{0} ", headerList.IndexOf(getVarValue(sbTmp.ToString())) + 1);
                     }
                 }
 
@@ -549,7 +548,7 @@ namespace BMDS20
                 {
                     stream.WriteLine("dose");
                     stream.Write("{0} {1} {2} {3} ", getVarValue("CCINDOSE").Replace(",", "."), getVarValue("SDEVCDOSE").Replace(",", "."),
-                        getVarValue("PERRIDOSE").Replace(",", "."), tmpList.IndexOf(getVarValue("CORRVALDOSE")) + 1);
+                        getVarValue("PERRIDOSE").Replace(",", "."), headerList.IndexOf(getVarValue("CORRVALDOSE")) + 1);
                     if (t < 2)
                         stream.WriteLine("");
                     else
@@ -637,7 +636,7 @@ namespace BMDS20
                     // NVarsSelected is always 2 here. Ratio parameters are written as 1-based
                     // header columns.
                     stream.Write("{0} {1} {2} ", getVarValue("CCINRATIO").Replace(",", "."), getVarValue("SDEVCRATIO").Replace(",", "."), NVarsSelected);
-                    stream.WriteLine("{0} {1}", tmpList.IndexOf(getVarValue("RATIOPARA1")) + 1, tmpList.IndexOf(getVarValue("RATIOPARA2")) + 1);
+                    stream.WriteLine("{0} {1}", headerList.IndexOf(getVarValue("RATIOPARA1")) + 1, headerList.IndexOf(getVarValue("RATIOPARA2")) + 1);
                 }
 
                 stream.WriteLine("graph/response");
@@ -665,7 +664,7 @@ namespace BMDS20
         {
             bool bRV = true, bValidate = true;
             String illParam = "";
-            int countSet = 0, n = 0, i = 0, z = 0;
+            int countSet = 0, n = 0, i = 0;
             StringBuilder sbFrag = new StringBuilder();
             StringBuilder sbFrag2 = new StringBuilder();
 
@@ -1007,8 +1006,8 @@ namespace BMDS20
                 {
                     // If opening the template fails, the worksheet stays null, and later writes
                     // throw into the catch below.
-                    workbook = (Excel.Workbook)(excelApp.Workbooks.Open(template, 0, false, 5, "", "", true, Excel.XlPlatform.xlWindows, "\t", missing, false, missing, false,
-                    missing, missing));
+                    workbook = excelApp.Workbooks.Open(template, 0, false, 5, "", "", true, Excel.XlPlatform.xlWindows, "\t", missing, false, missing, false,
+                    missing, missing);
 
                     worksheet = (Excel.Worksheet)workbook.ActiveSheet;
                 }
@@ -1037,7 +1036,6 @@ namespace BMDS20
                     try
                     {
                         stream = new StreamReader(OutFile);
-                        int cntr = 0;
 
                         string line;
                         while ((line = stream.ReadLine()) != null)

@@ -49,7 +49,7 @@ namespace BMDS20
                 {
                     // An empty selection counts as cleared and disables the next link in the
                     // chain.
-                    Boolean bLast = (!string.IsNullOrEmpty(SelectedItem.ToString()));
+                    Boolean bHasValue = (!string.IsNullOrEmpty(SelectedItem.ToString()));
                     Frm.tenBerge.optionVars[this.Name].Value = SelectedItem.ToString();
 
                     if (Frm.tenBerge.optionVars[this.Name].Location.Equals("Columns"))
@@ -58,12 +58,12 @@ namespace BMDS20
                         {
                             // The Columns chain runs NSUB, INCD, VAR1 to VAR5 and is only driven
                             // this way for a new file; VAR2 also opens PRODUCT1.
-                            if (this.Name.Equals("NSUB")) ((TBcboBox)Frm.aColCtrl["INCD"]).Enabled = bLast;
-                            else if (this.Name.Equals("INCD")) { ((TBcboBox)Frm.aColCtrl["VAR1"]).Enabled = bLast; Frm.updateCboSelections(); }
-                            else if (this.Name.Equals("VAR1")) ((TBcboBox)Frm.aColCtrl["VAR2"]).Enabled = bLast;
-                            else if (this.Name.Equals("VAR2")) { ((TBcboBox)Frm.aColCtrl["VAR3"]).Enabled = bLast; ((TBcboBox)Frm.aProductCtrl["PRODUCT1"]).Enabled = bLast; }
-                            else if (this.Name.Equals("VAR3")) ((TBcboBox)Frm.aColCtrl["VAR4"]).Enabled = bLast;
-                            else if (this.Name.Equals("VAR4")) ((TBcboBox)Frm.aColCtrl["VAR5"]).Enabled = bLast;
+                            if (this.Name.Equals("NSUB")) ((TBcboBox)Frm.aColCtrl["INCD"]).Enabled = bHasValue;
+                            else if (this.Name.Equals("INCD")) { ((TBcboBox)Frm.aColCtrl["VAR1"]).Enabled = bHasValue; Frm.updateCboSelections(); }
+                            else if (this.Name.Equals("VAR1")) ((TBcboBox)Frm.aColCtrl["VAR2"]).Enabled = bHasValue;
+                            else if (this.Name.Equals("VAR2")) { ((TBcboBox)Frm.aColCtrl["VAR3"]).Enabled = bHasValue; ((TBcboBox)Frm.aProductCtrl["PRODUCT1"]).Enabled = bHasValue; }
+                            else if (this.Name.Equals("VAR3")) ((TBcboBox)Frm.aColCtrl["VAR4"]).Enabled = bHasValue;
+                            else if (this.Name.Equals("VAR4")) ((TBcboBox)Frm.aColCtrl["VAR5"]).Enabled = bHasValue;
                         }
                     }
 
@@ -72,10 +72,10 @@ namespace BMDS20
                         // int.Parse throws if a Products name does not end in a digit.
                         int iIdx = int.Parse(this.Name.Substring(this.Name.Length - 1));
                         if (this.Name.Contains("PRODUCT"))
-                            ((TBcboBox)Frm.aProductCtrl["TERM" + iIdx.ToString()]).Enabled = bLast;
+                            ((TBcboBox)Frm.aProductCtrl["TERM" + iIdx.ToString()]).Enabled = bHasValue;
                         else
                         {
-                            if (iIdx < 3) ((TBcboBox)Frm.aProductCtrl["PRODUCT" + (iIdx + 1).ToString()]).Enabled = bLast;
+                            if (iIdx < 3) ((TBcboBox)Frm.aProductCtrl["PRODUCT" + (iIdx + 1).ToString()]).Enabled = bHasValue;
                             if (this.Name.Contains("TERM")) Frm.validateTB(false, "Columns");
                         }
                         Frm.findProductVarInCols(SelectedItem.ToString());
@@ -85,11 +85,11 @@ namespace BMDS20
                     {
                         int iIdx = 0;
                         if (this.Name.Contains("CORRVAL"))
-                            ((TBcboBox)Frm.aCalcDoseCtrl["WDOSE1"]).Enabled = bLast;
+                            ((TBcboBox)Frm.aCalcDoseCtrl["WDOSE1"]).Enabled = bHasValue;
                         else if (int.TryParse(this.Name.Substring(this.Name.Length - 1), out iIdx))
                             if (this.Name.Contains("WDOSE"))
                             {
-                                ((TBTxtBox)Frm.aCalcDoseCtrl["VDOSE" + iIdx.ToString()]).Enabled = bLast;
+                                ((TBTxtBox)Frm.aCalcDoseCtrl["VDOSE" + iIdx.ToString()]).Enabled = bHasValue;
                                 ((TBTxtBox)Frm.aCalcDoseCtrl["VDOSE" + iIdx.ToString()]).Clear();
                             }
 
@@ -102,7 +102,7 @@ namespace BMDS20
                         if (int.TryParse(this.Name.Substring(this.Name.Length - 1), out iIdx))
                             if (this.Name.Contains("WRESP"))
                             {
-                                ((TBTxtBox)Frm.aCalcRespCtrl["VRESP" + iIdx.ToString()]).Enabled = bLast;
+                                ((TBTxtBox)Frm.aCalcRespCtrl["VRESP" + iIdx.ToString()]).Enabled = bHasValue;
                                 ((TBTxtBox)Frm.aCalcRespCtrl["VRESP" + iIdx.ToString()]).Clear();
                             }
                         Frm.validateTB(false, "CalculatedResponse");
@@ -111,7 +111,7 @@ namespace BMDS20
                     if (Frm.tenBerge.optionVars[this.Name].Location.Equals("PRatios"))
                     {
                         if (this.Name.Contains("RATIOPARA1"))
-                            ((TBcboBox)Frm.aMiscCtrl["RATIOPARA2"]).Enabled = bLast;
+                            ((TBcboBox)Frm.aMiscCtrl["RATIOPARA2"]).Enabled = bHasValue;
                         else if (this.Name.Contains("RATIOPARA2")) Frm.enDisableControls(false);
                         Frm.validateTB(false, "RatioParameters");
                     }
@@ -119,7 +119,7 @@ namespace BMDS20
 
                     // VAR fields refresh the controls even when cleared; MODEL, NSUB and INCD do
                     // so only when a value is set.
-                    if ((bLast && (this.Name.Equals("MODEL") || this.Name.Equals("NSUB") || this.Name.Equals("INCD"))) || this.Name.Contains("VAR"))
+                    if ((bHasValue && (this.Name.Equals("MODEL") || this.Name.Equals("NSUB") || this.Name.Equals("INCD"))) || this.Name.Contains("VAR"))
                     {
                         Frm.enDisableControls(false);
                         if (this.Name.EndsWith("MODEL"))

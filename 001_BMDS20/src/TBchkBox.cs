@@ -18,7 +18,7 @@ namespace BMDS20
             Frm = (TenBergeFrm)oFrm;
             this.Name = sName;
             // Any value containing "1" counts as checked, so "10" or "1.0" also check the box.
-            Checked = bool.Parse(sValue.Contains("1") ? "True" : "False");
+            Checked = sValue.Contains("1");
             this.AccessibleName = sAccessName;
             this.AccessibleDescription = sAccessDesc;
             this.Tag = sTag;
